@@ -1,0 +1,72 @@
+using UnityEngine;
+using System.Collections;
+using System;
+
+[System.Serializable]
+public class GUIGameOver : MonoBehaviour {
+	
+	public GameObject gameOverPaneObj;
+	public UILabel scoreLbl;
+	public UILabel scoreMaxLbl;
+	public UILabel recordName;
+	public GameObject darkBack;
+	
+	
+	bool increment = false;
+	float incPoints = 0;
+	float totalPoints;
+	float startTimming;
+	
+	public GUIGameOver () {
+		
+	}
+	public void Awake () {
+		// tempo di attesa per la visualizzazione del pannello
+		startTimming = 10; // fà partire qsto counter dopo la visualizzazione del game over
+	}
+	
+	public void Update () {
+		// inizio visualizzazione del panello:
+		if (startTimming < 0.5f) {
+			startTimming += Time.deltaTime;
+			// The reveal runs once, on the frame the counter crosses 0.5 s.
+			if (startTimming > 0.5f) {
+				
+				NGUITools.SetActive(darkBack, true);
+				((TweenColor)darkBack.GetComponent(typeof(TweenColor))).Play(true);
+				
+				increment = true;
+				AudioLevel.instance.playFinalCounter (false);
+			}
+		}
+		
+		// devo visualizzare il punteggio (count)
+		if (increment) {
+			if (incPoints < totalPoints) {
+				// Adds a share that fills totalPoints over FINAL_COUNTER_TIME seconds. For
+				// example, 1000 points over 2 s gives 500 per second. The value is clamped on the
+				// next frame.
+				incPoints += totalPoints / AudioLevel.FINAL_COUNTER_TIME * Time.deltaTime;
+			}
+			else {
+				incPoints = totalPoints;
+				increment = false;
+			}
+				
+			int intP = (int) incPoints;
+			scoreLbl.text = string.Empty + intP;
+			
+		}
+	}
+
+	public IEnumerator hideGameOver () {
+		
+		yield return new WaitForSeconds (0.2f);
+	}
+	
+	public void shareGameOverMail () {
+		Debug.Log ("mail");
+		Application.OpenURL("mailto:player@mail.example?subject=Email&body=from Unity");
+	}
+	
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+using System.Collections;
+
+public class GUINewRecord : MonoBehaviour {
+	
+	public GameObject newRecordPaneObj;			//New record pane object
+	
+	public GameObject newRecordLblBackObj;		//New record pane label back object			
+	public GameObject newRecordLblFrontObj;		//New record pane label front object
+	
+	public UILabel scoreLbl;					//New record pane score label object
+	
+	private bool increment = false;
+	private float incPoints = 0;
+	private float totalPoints;
+	private int incrementTime = 3;
+	
+	public ParticleEmitter cupParticleEmmiter;
+	
+	public GameObject darkBack;
+	/// <summary>
+	/// Starts above 0.5, so Update stays idle until this is lowered. Half a second later the
+	/// backdrop and counter start.
+	/// </summary>
+	private float startTimming = 10;
+	
+	//On Update
+	public void Update () {
+		if (startTimming < 0.5f) {
+			startTimming += Time.deltaTime;
+			if (startTimming > 0.5f) {
+				NGUITools.SetActive(darkBack,true);
+				(darkBack.GetComponent(typeof(TweenColor)) as TweenColor).Play(true);
+				increment = true;
+				AudioLevel.instance.playFinalCounter(true);
+			}
+		}
+		if (increment) {
+			if(incPoints < totalPoints)
+				incPoints +=  totalPoints/AudioLevel.FINAL_COUNTER_TIME * Time.deltaTime;
+			else{
+				// Clamps the overshoot so the label ends exactly on the total. The record labels
+				// appear only then.
+				incPoints = totalPoints;
+				increment = false;
+				NGUITools.SetActive(newRecordLblFrontObj,true);
+				NGUITools.SetActive(newRecordLblBackObj,true);
+			}
+			
+			// Shows whole points, with the fraction truncated.
+			int nPoints = (int)incPoints;
+			scoreLbl.text = string.Empty + nPoints;
+			
+		}
+	}
+	
+	//Hide New Record Pane
+	public IEnumerator hideNewRecord () {
+		
+		yield return null;
+	}
+}

@@ -1,0 +1,146 @@
+using UnityEngine;
+[System.Serializable]
+public class ItemsController : MonoBehaviour
+{
+	[System.NonSerialized]
+	private static int NO_ITEM = -1;
+	[System.NonSerialized]
+	public static ItemsController instance;
+	public GameObject bubblePrefab = null;
+	public GameObject firePrefab = null;
+	public GameObject moonPrefab = null;
+	private Bubble bubble;
+	private FireTail fire;
+	private Moon moon;
+	private int currentItem = NO_ITEM;
+	private float itemTimer = 0;
+	private bool colorQuestAllowed = false;
+	public virtual void  Awake ()
+	{
+		// Each item is instantiated once here and reused for every pickup.
+		GameObject bubbleObject = (GameObject)Object.Instantiate(bubblePrefab);
+		bubble = (Bubble)bubbleObject.GetComponent(typeof(Bubble));
+		GameObject fireObject = (GameObject)Object.Instantiate(firePrefab);
+		fire = (FireTail)fireObject.GetComponent(typeof(FireTail));
+		GameObject moonObject = (GameObject)Object.Instantiate(moonPrefab);
+		moon = (Moon)moonObject.GetComponent(typeof(Moon));
+		instance = this;
+	}
+	public virtual void  Update ()
+	{
+		ItemsController self_ = this;
+		// Item timers only run while playing, so a pause freezes them.
+		if (currentItem != NO_ITEM && Level.instance.isPlaying())
+		{
+			itemTimer -= Time.deltaTime;
+			switch (currentItem)
+			{
+				case 1:
+					bubble.calculeFinishing(itemTimer);
+					break;
+				case 2:
+					fire.calculeFinishing(itemTimer);
+					break;
+				case 3:
+					moon.calculeFinishing(itemTimer);
+					break;
+			}
+			if (itemTimer < 0)
+			{
+				// deactiveItem clears currentItem before its first yield, so this starts only once
+				// per expiry.
+				StartCoroutine(self_.deactiveItem(true));
+			}
+		}
+	}
+	public virtual void  restartItems ()
+	{
+		ItemsController self_ = this;
+		bubble.hideBubble();
+		fire.hideFire();
+		moon.hideMoon();
+		StartCoroutine(self_.deactiveItem(true));
+	}
+	public virtual void  collectCreate ()
+	{
+		ItemsController self_ = this;
+		if (isSomeItemEnabled())
+		{
+			// The old item ends without hiding the indicator, since showItem below replaces it.
+			StartCoroutine(self_.deactiveItem(false));
+		}
+		// The integer upper bound is exclusive, giving 1, 2 or 3.
+		currentItem = Random.Range(1, 4);
+		switch (currentItem)
+		{
+			case 1:
+				itemTimer = bubble.showBubble();
+				colorQuestAllowed = true;
+				break;
+			case 2:
+				itemTimer = fire.showFire();
+				// Fire freezes the quest countdown and blocks new quests until it ends.
+				colorQuestAllowed = false;
+				break;
+			case 3:
+				itemTimer = moon.showMoon();
+				colorQuestAllowed = true;
+				break;
+		}
+		GUIManager.instance.showItem(currentItem);
+	}
+	private System.Collections.IEnumerator  deactiveItem (bool hideIndicator)
+	{
+		switch (currentItem)
+		{
+			case 1:
+				bubble.finishBubble();
+				break;
+			case 2:
+				fire.hideFire();
+				break;
+			case 3:
+				moon.hideMoon();
+				break;
+		}
+		currentItem = NO_ITEM;
+		// Ending any item allows quests again.
+		colorQuestAllowed = true;
+		if (hideIndicator)
+		{
+			yield return new WaitForSeconds(0.01f);
+			GUIManager.instance.finishItem();
+		}
+	}
+	public virtual bool isSomeItemEnabled ()
+	{
+		return !(currentItem == NO_ITEM);
+	}
+	public virtual int getCurrentItem ()
+	{
+		return currentItem;
+	}
+	public virtual bool isColorQuestAllowed ()
+	{
+		return colorQuestAllowed;
+	}
+	public virtual bool isBubbleActivated ()
+	{
+		return currentItem == 1;
+	}
+	public virtual void  useBubble (float timeToDissapear)
+	{
+		// Replaces the remaining time rather than adding to it.
+		itemTimer = timeToDissapear;
+	}
+	public virtual bool isFireActivated ()
+	{
+		return currentItem == 2;
+	}
+	public virtual void  fireOff ()
+	{
+		ItemsController self_ = this;
+		StartCoroutine(self_.deactiveItem(true));
+	}
+	public virtual void  Main (){}
+}

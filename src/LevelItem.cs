@@ -1,0 +1,79 @@
+using UnityEngine;
+
+[System.Serializable]
+//Control level button behavior
+public class LevelItem : MonoBehaviour
+{
+	public int levelId;		//Identificador del nivel
+	public UISprite cover;
+	public UISprite lockBack;
+	public UISprite alock;
+	public GameObject buttons;
+	public BoxCollider itemCollider;
+	
+	private bool isEnabled=false;
+	private bool isSelected=false;
+	private bool checkEnabled;
+	
+	[System.NonSerialized]
+	private static int currentIdSelected;
+	
+	
+	public GameObject levelTitle;
+	public GameObject buttEasy;
+	public GameObject buttMedium;
+	public GameObject buttHard;
+	public bool checkSharedLevel=false;
+	public AudioClip sfxAudio;
+	
+    public LevelItem(){
+    }
+	
+	public virtual void  OnEnable (){
+		checkEnabled=true;
+		// checkSharedLevel is cleared each time the item is shown.
+		checkSharedLevel=false;
+	}
+	
+	public virtual void  unselect (){
+		cover.enabled=false;
+		isSelected=false;
+		
+		NGUITools.SetActive(buttons,false);
+		itemCollider.enabled=true;
+	}
+	
+	/// <summary>
+	/// Difficulty buttons map easy/normal/hard to 0/1/2; 2 is the value that adds meteor and bomb
+	/// obstacles.
+	/// </summary>
+	public virtual void  startEasy (){
+		LevelItem inst=this;
+		Configuration.instance.setLevelDiff(0);
+		inst.startGame();
+	}
+
+	public virtual void  startNormal (){
+		LevelItem inst=this;
+		Configuration.instance.setLevelDiff(1);
+		inst.startGame();
+	}
+	
+	public virtual void  startHard (){
+		LevelItem inst=this;
+		Configuration.instance.setLevelDiff(2);
+		inst.startGame();
+	}
+	
+	/// <summary>
+	/// World and difficulty must be set before the scene switch so the game scene reads them in
+	/// Awake.
+	/// </summary>
+	private void  startGame (){
+		Configuration.instance.setSelectedWorld(levelId);
+		
+		Tracker.instance.LogScenario(levelId);
+		// Scene index 3 is the scene the game switches to for play.
+		ScenesManager.getInstance().switchToScene(3, true);
+	}
+}
