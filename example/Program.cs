@@ -40,7 +40,8 @@ public static class Program
 		case "click":
 			GameObject target = GameObject.Find(rest);
 			if (target == null) Console.WriteLine("no active object " + rest);
-			else target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			else if (target.GetComponent(typeof(UIButtonMessage)) != null) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			else Tap(target);
 			break;
 		case "type":
 			UIInput input = (UIInput)UnityEngine.Object.FindObjectOfType(typeof(UIInput));
@@ -60,6 +61,15 @@ public static class Program
 			Console.WriteLine("commands: frames N | click NAME | type TEXT | key NAME on|off | tilt X Y Z | show");
 			break;
 		}
+	}
+
+	/// <summary>A tap on an object of the scene: Fire1 pressed for one frame at its place on the screen.</summary>
+	static void Tap(GameObject target)
+	{
+		Input.mousePosition = Camera.main.WorldToScreenPoint(target.transform.position);
+		Input.SetButton("Fire1", true);
+		Application.RunFrames(1);
+		Input.SetButton("Fire1", false);
 	}
 
 	static float Number(string text)

@@ -28,6 +28,12 @@ public class Configuration{
 	public static int	level_2_condition = 3000;
 	[System.NonSerialized]
 	public static int char_purple_condition = 5000;
+	[System.NonSerialized]
+	public static int[] lvlOpenEasy = { 0, 1, 2, 3 };
+	[System.NonSerialized]
+	public static int[] lvlOpenMed = { 0, 1, 2, 3 };
+	[System.NonSerialized]
+	public static int[] lvlOpenExt = { 0, 1, 2, 3 };
 	
 	private int currWorld;
 	private int currDiff;

@@ -79,3 +79,20 @@ using BooCollections = Boo.Lang.List;
 		rightColor,
 		wrongColor,
 	}
+	[Serializable]	public enum GameDiff{
+		easy,
+		normal,
+		hard,
+	}
+	public static class STATE{
+		public const int IDLE = 0;
+		public const int PLAYING = 1;
+		public const int DYING = 2;
+		public const int END = 3;
+		public const int PAUSE = 4;
+		public const int TUTORIAL = 5;
+	}
+	public static class CHAR_SLUG{
+		public const int PURPLE = 3;
+		public const int PINK = 5;
+	}

@@ -23,6 +23,47 @@ public class GUIColorQuest : MonoBehaviour
 	public float playBackComboPaneTimer;
 	private float hideComboPaneTimer;
         
+	public virtual void reset()
+	{
+		hideColorQuestPaneTimer = 0;
+		playBackComboPaneTimer = 0;
+		NGUITools.SetActive(colorQuestPaneObj, false);
+		NGUITools.SetActive(comboPaneObj, false);
+	}
+        
+	public virtual void start(int points, int combo)
+	{
+		hideColorQuestPaneTimer = 0;
+		playBackComboPaneTimer = 0;
+		NGUITools.SetActive(colorQuestPaneObj, true);
+		NGUITools.SetActive(timeOutLabel, false);
+		NGUITools.SetActive(comboPaneObj, true);
+		NGUITools.SetActive(pointsLbl, false);
+		NGUITools.SetActive(comboLbl, combo > 1);
+		decreaseCombo(combo);
+		this.sprColor.color = ColorManager.getColor(LevelController.instance.getQuestColor());
+		this.sprTimer.color = this.sprColor.color;
+		this.sprTimer.fillAmount = 1;
+	}
+        
+	public virtual void Update()
+	{
+		if (LevelController.isOnColorQuest())
+			this.sprTimer.fillAmount = LevelController.instance.getColorQuestTimer() / LevelController.instance.QUEST_TIME;
+		if (hideColorQuestPaneTimer > 0)
+		{
+			hideColorQuestPaneTimer -= Time.deltaTime;
+			if (hideColorQuestPaneTimer <= 0)
+				StartCoroutine(deactivateColorPane());
+		}
+		if (playBackComboPaneTimer > 0)
+		{
+			playBackComboPaneTimer -= Time.deltaTime;
+			if (playBackComboPaneTimer <= 0)
+				NGUITools.SetActive(comboPaneObj, false);
+		}
+	}
+        
 	/// <summary>
 	/// The 0.3 s wait lets the pane stay visible briefly before it is deactivated.
 	/// </summary>
@@ -36,6 +77,8 @@ public class GUIColorQuest : MonoBehaviour
 	{
         string __switch6;
 		__switch6 = "0";
+		hideColorQuestPaneTimer = 0.1f;
+		playBackComboPaneTimer = 3;
             
 		for(int i = 0; i < 6; i++)
 		{
@@ -78,7 +121,7 @@ public class GUIColorQuest : MonoBehaviour
 		NGUITools.SetActive(comboLbl, true);
 		yield return new WaitForSeconds(0.8f);
 		NGUITools.SetActive(pointsLbl, true);
-		int totalPoints = GameManager.instance.questPoints;
+		int totalPoints = Level.instance.getPoints();
 			
 		for(int t = 0; t < 20; t++)
 		{

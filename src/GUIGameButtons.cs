@@ -98,12 +98,12 @@ public partial class GUIGameButtons : MonoBehaviour {
 			butt = buttonPause;
 			// Showing the pause button switches the game to the playing state, and showing the
 			// resume button switches it to the paused state.
-			Configuration.instance.setState(Configuration.STATE_PLAYING);
+			Level.instance.setState(STATE.PLAYING);
 			break;
 			
 		case GameController.BUTTON_RESUME:
 			butt = buttonResume;
-			Configuration.instance.setState(Configuration.STATE_PAUSE);
+			Level.instance.setState(STATE.PAUSE);
 			break;
 		}
 		
@@ -114,10 +114,9 @@ public partial class GUIGameButtons : MonoBehaviour {
 		#region tweens
 		TweenScale.Begin(butt, 0.16f, Vector3.one*0.9f); // size difference between in and out
 		yield return new WaitForSeconds( 0.16f ); 			// duration
-		TweenScale.Begin(butt, 0.18f , Vector3.zero); 		// duration
+		TweenScale.Begin(butt, 0.18f , Vector3.one); 		// duration
 		#endregion
 		
-		NGUITools.SetActive(butt, false);	
 		// The type is recorded only after the tweens finish, so a hide started earlier sees the
 		// previous value.
 		rgtButtonOnScreen = type;
@@ -189,10 +188,9 @@ public partial class GUIGameButtons : MonoBehaviour {
 		#region tweens
 		TweenScale.Begin(butt, 0.16f, Vector3.one*0.9f); // size difference between in and out
 		yield return new WaitForSeconds( 0.16f ); 			// duration
-		TweenScale.Begin(butt, 0.18f , Vector3.zero); 		// duration
+		TweenScale.Begin(butt, 0.18f , Vector3.one); 		// duration
 		#endregion
 		
-		NGUITools.SetActive(butt, false);	
 		lftButtonOnScreen = type;
 	}
 	

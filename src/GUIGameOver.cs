@@ -59,9 +59,28 @@ public class GUIGameOver : MonoBehaviour {
 		}
 	}
 
+	public void reset () {
+		startTimming = 10;
+		increment = false;
+		NGUITools.SetActive(gameOverPaneObj, false);
+		NGUITools.SetActive(darkBack, false);
+	}
+	
+	public void showGameOver () {
+		NGUITools.SetActive(gameOverPaneObj, true);
+		totalPoints = Level.instance.getPoints();
+		incPoints = 0;
+		scoreLbl.text = "0";
+		scoreMaxLbl.text = string.Empty + MemoryManager.recordPointsValue(0, Configuration.instance.getLevelDiff());
+		recordName.text = MemoryManager.recordPointsName(0, Configuration.instance.getLevelDiff());
+		startTimming = 0;
+	}
+
 	public IEnumerator hideGameOver () {
 		
 		yield return new WaitForSeconds (0.2f);
+		NGUITools.SetActive(gameOverPaneObj, false);
+		NGUITools.SetActive(darkBack, false);
 	}
 	
 	public void shareGameOverMail () {

@@ -88,6 +88,7 @@ public class GUIManager : MonoBehaviour
 		pausedScreen = false;
 		
 		NGUITools.SetActive (unlockLevelPane, false);
+		NGUITools.SetActive (GUIPopUp.instance.gameObject, false);
 		
 	}
 	
@@ -161,9 +162,17 @@ public class GUIManager : MonoBehaviour
 		
 	}
 	
+	public void unlockLevel ()
+	{
+		NGUITools.SetActive (unlockLevelPane, true);
+	}
+	
 	public IEnumerator unlockChar (int ch)
 	{
-		yield return 0;
+		MemoryManager.unlockCharacter (ch);
+		NGUITools.SetActive (unlockCharPane, true);
+		yield return new WaitForSeconds (3);
+		NGUITools.SetActive (unlockCharPane, false);
 	}
 	
 	public void tryAgain ()

@@ -28,9 +28,29 @@ public class GUIName : MonoBehaviour {
 			reenableTimer -= Time.deltaTime;
 	}
 	
+	public void reset () {
+		forceName = false;
+		darkenSprite.enabled = false;
+		NGUITools.SetActive (tooltip, false);
+		NGUITools.SetActive (namePaneObj, false);
+	}
+	
+	public void show () {
+		NGUITools.SetActive (namePaneObj, true);
+		nameLbl.text = MemoryManager.playerName;
+	}
+	
+	public void showAsForceName () {
+		forceName = true;
+		NGUITools.SetActive (namePaneObj, true);
+		NGUITools.SetActive (tooltip, true);
+		nameLbl.text = string.Empty;
+	}
+	
 	//Hide Name Pane
 	public IEnumerator hide () {
 		
+		NGUITools.SetActive (namePaneObj, false);
 		yield return null;
 		
 	}

@@ -54,9 +54,28 @@ public class GUINewRecord : MonoBehaviour {
 		}
 	}
 	
+	public void reset () {
+		startTimming = 10;
+		increment = false;
+		NGUITools.SetActive(newRecordPaneObj, false);
+		NGUITools.SetActive(newRecordLblFrontObj, false);
+		NGUITools.SetActive(newRecordLblBackObj, false);
+		NGUITools.SetActive(darkBack, false);
+	}
+	
+	public void showNewRecord () {
+		NGUITools.SetActive(newRecordPaneObj, true);
+		totalPoints = Level.instance.getPoints();
+		incPoints = 0;
+		scoreLbl.text = "0";
+		startTimming = 0;
+	}
+	
 	//Hide New Record Pane
 	public IEnumerator hideNewRecord () {
 		
+		NGUITools.SetActive(newRecordPaneObj, false);
+		NGUITools.SetActive(darkBack, false);
 		yield return null;
 	}
 }

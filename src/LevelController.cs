@@ -40,6 +40,7 @@ public class LevelController : MonoBehaviour
 	{
 		player = null;
 		platformsController = null;
+		Configuration.instance.OnDestroy();
 	}
 	public virtual void  Start ()
 	{

@@ -26,6 +26,7 @@ public class Loader : MonoBehaviour{
   public virtual IEnumerator startLoading(){
     isLoading=true;
     Tracker.instance.LogSwitchScene(loadingScene);
+    ScenesManager.getInstance().sceneLoaded();
     // Records the switch before loading, since the load replaces this scene.
     Application.LoadLevel(loadingScene);
     yield return null;

@@ -26,6 +26,13 @@ public class MUICharSelection : MonoBehaviour
         emitter.emit = false;
     }
 
+	public void show ()
+	{
+		NGUITools.SetActive(this.charMenuContainer, true);
+		NGUITools.SetActive(this.lockedPane, false);
+		this.setStats(true, Configuration.speed, Configuration.acceleration, Configuration.handling);
+	}
+
 	public void hide ()
 	{
 		NGUITools.SetActive(this.charMenuContainer, false);

@@ -20,6 +20,10 @@ public class MUILanguage : MonoBehaviour
         this.rollBack = false;
 	}
 
+	public void  show (){
+        NGUITools.SetActive(this.langMenuContainer, true);
+	}
+
 	public void  hide (){
         if (this.rollBack) this.setEnglish();
         NGUITools.SetActive(this.langMenuContainer, false);

@@ -16,6 +16,10 @@ public class MUILevelSelection : MonoBehaviour
 	}
 	
 
+	public void  show (){
+		NGUITools.SetActive( this.levelSelectionUI,  true);
+    }
+
 	public void  hide (){
 		NGUITools.SetActive( this.levelSelectionUI,  false);
     }

@@ -81,8 +81,8 @@ public class MUIRanking : MonoBehaviour
 			start = 16;
 		}
 
-		// Each call adds new label rows to rankingContainer, and rows from earlier calls are not
-		// removed here.
+		// Each call replaces the label rows in rankingContainer.
+		foreach(Transform row in rankingContainer.transform) Destroy(row.gameObject);
 		for(int i = start; i < count + start; i++)
 		{
 			GameObject lvlHolder = new GameObject();
@@ -127,6 +127,12 @@ public class MUIRanking : MonoBehaviour
                
         yield return new WaitForSeconds(0.2f);
         yield return new WaitForSeconds(0.01f);
+	}
+
+	public void show ()
+	{
+		this.scrollController.enabled = true;
+		this.showEasy();
 	}
 
 	public void  hide ()

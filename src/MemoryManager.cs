@@ -134,6 +134,10 @@ public class MemoryManager {
 	
 	// Metodos para guardar y cargar datos
 	
+	public static int getMemInt(string key){
+		return PlayerPrefs.GetInt(key, 0);
+	}
+	
 	public static int getLastLevelUnlocked(){
 		return PlayerPrefs.GetInt(keyLevelUnlock, 0);
 	}
@@ -267,6 +271,8 @@ public class MemoryManager {
 	public static bool saveGameplayResult(int points, int gameDiff){
 		// Inserts the score into the difficulty's 10-slot table, sorted highest first, and drops
 		// the last entry. Only gameDiff 0–2 selects a table. Returns whether the score placed.
+		string lvlName = Localization.instance.Get("mm_ranking_lvl_" + (gameDiff * 8 + Configuration.instance.getCurrentWorld()));
+		if (points > getMemInt(lvlName)) PlayerPrefs.SetInt(lvlName, points);
 		int newPos=0;
 		bool positionFounded = false;
 		int charCount=0;

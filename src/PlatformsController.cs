@@ -265,7 +265,7 @@ public class PlatformsController : MonoBehaviour
 		for(int i=0;i<platforms.Length;i++){
 			// Only platforms more than minDistanceToPaint ahead of the player are recoloured, so
 			// nearby ones keep their colour.
-			int limit=Level.instance.getDistance() + minDistanceToPaint;
+			int limit=(int)Level.instance.getDistance() + minDistanceToPaint;
 			if(platforms[i].transform.position.z  >limit ){
 				((PlatformScript)platforms[i].GetComponent(typeof(PlatformScript))).setQuestColor();
 			}

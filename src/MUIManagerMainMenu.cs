@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public partial class MUIManager
+{
+	public void Start ()
+	{
+		this.showMainMenu();
+	}
+
+	private void showMainMenu ()
+	{
+		this.currMenu = 0;
+		this.showBack = false;
+		NGUITools.SetActive(this.buttBack, false);
+		this.hideIndicator();
+		this.configButtons.show();
+		this.socialButtons.show();
+		NGUITools.SetActive(this.mainButtons.playButtContainer, true);
+		NGUITools.SetActive(this.mainButtons.rankButtContainer, true);
+		this.centerPane.showAll();
+	}
+
+	private void showIndicator ()
+	{
+		NGUITools.SetActive(this.menuIndicator, true);
+	}
+}

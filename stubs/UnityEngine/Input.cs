@@ -1,0 +1,53 @@
+// Stand-in for the Unity engine: Input as set by the host (keys, buttons, mouse, touches, acceleration), Touch, KeyCode.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Input
+	{
+		static readonly HashSet<string> held = new HashSet<string>();
+		static readonly Dictionary<string, int> downFrame = new Dictionary<string, int>(), upFrame = new Dictionary<string, int>();
+
+		public static Vector3 acceleration { get; set; }
+		public static Vector3 mousePosition { get; set; }
+		public static Touch[] touches { get; set; } = new Touch[0];
+		public static int touchCount { get { return touches.Length; } }
+		public static Touch GetTouch(int index) { return touches[index]; }
+
+		public static void SetKey(KeyCode key, bool down) { Set("key " + key, down); }
+		public static bool GetKey(KeyCode key) { return held.Contains("key " + key); }
+		public static bool GetKeyDown(KeyCode key) { return At(downFrame, "key " + key); }
+		public static bool GetKeyUp(KeyCode key) { return At(upFrame, "key " + key); }
+
+		public static void SetButton(string buttonName, bool down) { Set("button " + buttonName, down); }
+		public static bool GetButton(string buttonName) { return held.Contains("button " + buttonName); }
+		public static bool GetButtonDown(string buttonName) { return At(downFrame, "button " + buttonName); }
+		public static bool GetButtonUp(string buttonName) { return At(upFrame, "button " + buttonName); }
+
+		// A change made between frames shows in the next frame's Down/Up.
+		static void Set(string id, bool down)
+		{
+			if (down ? !held.Add(id) : !held.Remove(id)) return;
+			(down ? downFrame : upFrame)[id] = Time.frameCount + 1;
+		}
+
+		static bool At(Dictionary<string, int> frames, string id)
+		{
+			int f;
+			return frames.TryGetValue(id, out f) && f == Time.frameCount;
+		}
+	}
+
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public struct Touch
+	{
+		public Vector2 position { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public enum KeyCode
+	{
+		None = 0, KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
+	}
+}
