@@ -19,7 +19,7 @@ public static class Program
 
 	public static void Start()
 	{
-		Scenes.Register();
+		SceneBuilder.Register();
 		Application.LoadLevel("Bridafen");
 		Application.RunFrames(1);
 	}
@@ -89,6 +89,9 @@ public static class Program
 		foreach (UILabel lbl in UnityEngine.Object.FindObjectsOfType(typeof(UILabel))) {
 			if (lbl.enabled && lbl.name != "Label" && !string.IsNullOrEmpty(lbl.text))
 				text.Append("  label " + lbl.name + ": " + lbl.text + "\n");
+		}
+		foreach (GUIText gui in UnityEngine.Object.FindObjectsOfType(typeof(GUIText))) {
+			if (gui.enabled) text.Append("  text " + gui.name + ": " + gui.text + "\n");
 		}
 		if (Application.loadedLevelName == "Gameplay") {
 			text.Append(string.Format(CultureInfo.InvariantCulture, "  level state {0} points {1} distance {2:0.0}\n",

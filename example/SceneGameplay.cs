@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public static partial class Scenes
+public static partial class SceneBuilder
 {
 	/// <summary>The Gameplay world: level controller with its prefabs, audio, player, camera, background, death and rescue zones.</summary>
 	static void BuildGameplayWorld()

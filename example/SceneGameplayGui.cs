@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public static partial class Scenes
+public static partial class SceneBuilder
 {
 	/// <summary>The Gameplay GUI: GUIManager with its panes on the GUI camera, the buttons wired to the level and the GUI.</summary>
 	static void BuildGameplayGui()

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public static partial class Scenes
+public static partial class SceneBuilder
 {
 	/// <summary>The tutorial: its manager, the tip pane with its OK button, the side colliders that follow the player; and the FPS counter.</summary>
 	static void BuildGameplayTuto()

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public static partial class Scenes
+public static partial class SceneBuilder
 {
 	static void BuildMenu()
 	{

@@ -12,6 +12,7 @@ public class PlayerController : MonoBehaviour
 	public float jumpSpeed = 14;
 	public float saveJumpSpeed = 21;
 	public float cruiseSpeed = 9;
+	public float startOffset = 3;
 	public float minSpeed = 4;
 	public float rushStep = 1.5f;
 	public float fireHeight = 4;
@@ -42,9 +43,10 @@ public class PlayerController : MonoBehaviour
 			return;
 		}
 		Vector3 direction = accelerometter.getDirection();
-		// Tilt sets the wanted speed: 0 cruises, forward up to the top speed of the character, back down to minSpeed.
+		// Tilt sets the wanted speed: 0 cruises at the pace of the chosen difficulty, forward up to the top speed of the character, back down to minSpeed.
+		float cruise = cruiseSpeed + 3 * Level.instance.getGameDiff();
 		float topSpeed = 12 + 3 * Configuration.speed;
-		float target = direction.z > 0 ? cruiseSpeed + direction.z * (topSpeed - cruiseSpeed) : cruiseSpeed + direction.z / 0.8f * (cruiseSpeed - minSpeed);
+		float target = direction.z > 0 ? cruise + direction.z * (topSpeed - cruise) : cruise + direction.z / 0.8f * (cruise - minSpeed);
 		target += rush;
 		if (fireball)
 		{
@@ -138,9 +140,11 @@ public class PlayerController : MonoBehaviour
 		if (!jumping)
 		{
 			jumping = true;
-			speed = cruiseSpeed;
+			speed = cruiseSpeed + 3 * Level.instance.getGameDiff();
 			grounded = false;
 			jump(true);
+			// The first row lies startOffset beyond a normal jump, so the first jump is longer.
+			velocity.y += gravity * startOffset / 2 / speed;
 		}
 	}
 	public virtual void  jumpForTutorial ()

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Analytics;
 
 [System.Serializable]
@@ -8,9 +7,6 @@ public class Tracker {
 	public static Tracker instance = new Tracker();
 	
 	private string userID;
-	
-	// Events wait until MemoryManager has set the saved id or made a new one.
-	private List<System.Action> waiting = new List<System.Action>();
 	
 	private Tracker () {
 		instance = this;
@@ -23,13 +19,10 @@ public class Tracker {
 	
 	public virtual void setUserID( string id){
 		userID = id;
-		waiting.ForEach( e => e());
-		waiting.Clear();
 	}
 	
 	private void send( string eventName, params object[] values){
-		waiting.Add( () => AnalyticsService.Send(userID, eventName, values));
-		if( userID != null) setUserID( userID);
+		AnalyticsService.Send(userID, eventName, values);
 	}
 	
 	public virtual void LogTutorialView(){

@@ -100,7 +100,6 @@ namespace UnityEngine
 		public float height { get; set; } = 2;
 		public float radius { get; set; } = 0.5f;
 		public bool isGrounded { get; private set; }
-		public Vector3 velocity { get; private set; }
 
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(radius * 2, Mathf.Max(height, radius * 2), radius * 2)); }
 
@@ -110,7 +109,6 @@ namespace UnityEngine
 			var solids = new List<Collider>();
 			foreach (Collider c in FindObjectsOfType(typeof(Collider)))
 				if (!c.isTrigger && c.live && c.gameObject != gameObject) solids.Add(c);
-			Vector3 start = transform.position;
 			CollisionFlags flags = CollisionFlags.None;
 			foreach (Vector3 axis in new[] { Vector3.up, Vector3.right, Vector3.forward })
 			{
@@ -132,7 +130,6 @@ namespace UnityEngine
 				transform.position = transform.position + axis * step;
 				if (step != wanted) flags |= axis.y != 0 ? (wanted < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
 			}
-			velocity = (transform.position - start) / Time.deltaTime;
 			isGrounded = (flags & CollisionFlags.Below) != 0;
 			return flags;
 		}

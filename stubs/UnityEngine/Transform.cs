@@ -38,8 +38,6 @@ namespace UnityEngine
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
 		public Transform root { get { Transform t = this; while ((object)t.parentT != null) t = t.parentT; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 lossyScale
@@ -59,9 +57,6 @@ namespace UnityEngine
 			set { localRotation = (object)parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
@@ -72,7 +67,6 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public Transform Find(string name)
 		{
@@ -88,35 +82,13 @@ namespace UnityEngine
 		}
 		public Transform FindChild(string name) { return Find(name); }
 
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; (object)t != null; t = t.parentT) if ((object)t == parent) return true;
-			return false;
-		}
-
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		public void LookAt(Transform target) { LookAt(target.position); }
+		public void LookAt(Vector3 worldPosition)
 		{
 			Vector3 d = worldPosition - position;
-			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, worldUp);
+			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
 
-		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
-		public void Rotate(Vector3 eulerAngles, Space relativeTo)
-		{
-			if (relativeTo == Space.Self) Rotate(eulerAngles);
-			else rotation = Quaternion.Euler(eulerAngles) * rotation;
-		}
-
-		public void Translate(Vector3 translation) { position += rotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.World ? translation : rotation * translation;
-		}
+		public void Rotate(float xAngle, float yAngle, float zAngle) { localRotation = localRotation * Quaternion.Euler(xAngle, yAngle, zAngle); }
 	}
-
-	public enum Space { World = 0, Self = 1 }
 }

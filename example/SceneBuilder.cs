@@ -5,7 +5,7 @@ using UnityEngine;
 /// The host's part of the engine: builds each scene in code, with the objects, names, components and
 /// field references that the game's scripts look up, and registers the builders under the scene names.
 /// </summary>
-public static partial class Scenes
+public static partial class SceneBuilder
 {
 	static readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject>();
 
@@ -14,7 +14,15 @@ public static partial class Scenes
 		Application.RegisterScene("Bridafen", () => { named.Clear(); BuildBridafen(); });
 		Application.RegisterScene("Loading", () => { named.Clear(); BuildLoading(); });
 		Application.RegisterScene("MainMenu", () => { named.Clear(); BuildMenu(); });
-		Application.RegisterScene("Gameplay", () => { named.Clear(); BuildGameplayWorld(); BuildGameplayGui(); BuildGameplayTuto(); });
+		Application.RegisterScene("Gameplay", BuildGameplay);
+	}
+
+	public static void BuildGameplay()
+	{
+		named.Clear();
+		BuildGameplayWorld();
+		BuildGameplayGui();
+		BuildGameplayTuto();
 	}
 
 	/// <summary>The last object built under this name in the current scene, active or not.</summary>

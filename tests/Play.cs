@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game the way the README does, on a save of its own, and types commands into it. The game's
+/// static singletons are made anew first, as a new start of the program makes them.
+/// </summary>
+public sealed class Play : IDisposable
+{
+	static readonly TextWriter console = Console.Out;
+	readonly StringWriter output = new StringWriter();
+	public readonly string prefs;
+
+	public Play(string prefsFile = null)
+	{
+		prefs = prefsFile ?? Path.GetTempFileName();
+		if (prefsFile == null) File.WriteAllText(prefs, "");
+		PlayerPrefs.path = prefs;
+		foreach (Type type in new[] { typeof(Tracker), typeof(MemoryManager), typeof(Configuration), typeof(ScenesManager), typeof(SocialManager) })
+			Activator.CreateInstance(type, true);
+		Input.acceleration = Vector3.zero;
+		Console.SetOut(output);
+		Program.Start();
+		// Level finds the scene's PlatformsController when it is made: in a new program that is the first Gameplay.
+		Application.RegisterScene("Gameplay", () => { SceneBuilder.BuildGameplay(); Activator.CreateInstance(typeof(Level), true); });
+	}
+
+	/// <summary>Runs the commands and returns what the game printed meanwhile.</summary>
+	public string Run(params string[] commands)
+	{
+		int start = output.GetStringBuilder().Length;
+		foreach (string command in commands) Program.Run(command);
+		return output.ToString().Substring(start);
+	}
+
+	public string Printed { get { return output.ToString(); } }
+
+	public void Dispose()
+	{
+		Application.Quit();
+		Console.SetOut(console);
+	}
+}
