@@ -23,6 +23,7 @@ public sealed class Play : IDisposable
 		foreach (Type type in new[] { typeof(Tracker), typeof(MemoryManager), typeof(Configuration), typeof(ScenesManager), typeof(SocialManager) })
 			Activator.CreateInstance(type, true);
 		Input.acceleration = Vector3.zero;
+		Analytics.AnalyticsService.events.Clear();
 		Console.SetOut(output);
 		Program.Start();
 		// Level finds the scene's PlatformsController when it is made: in a new program that is the first Gameplay.

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
 	public static class Application
 	{
@@ -14,7 +14,6 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		public static string loadedLevelName { get; private set; } = "";
-		public static int loadedLevel { get; private set; } = -1;
 
 		public static void RegisterScene(string name, Action build)
 		{
@@ -22,7 +21,6 @@ namespace UnityEngine
 			scenes.Add(new KeyValuePair<string, Action>(name, build));
 		}
 
-		public static void LoadLevel(int index) { LoadLevel(scenes[index].Key); }
 		public static void LoadLevel(string name)
 		{
 			pending = name;
@@ -38,7 +36,6 @@ namespace UnityEngine
 					if (index < 0) { Debug.LogError("Level '" + level + "' couldn't be loaded because it has not been added to the build settings."); continue; }
 					Engine.DestroyAll(true);
 					loadedLevelName = level;
-					loadedLevel = index;
 					Engine.Build(scenes[index].Value);
 				}
 			}
@@ -67,7 +64,6 @@ namespace UnityEngine
 	{
 		internal static double now;
 		public static float deltaTime { get { return 0.02f * timeScale; } }
-		public static float fixedDeltaTime { get { return 0.02f; } }
 		public static float time { get { return (float)now; } }
 		public static float timeScale { get; set; } = 1;
 		public static int frameCount { get; internal set; }
@@ -82,13 +78,12 @@ namespace UnityEngine
 
 	public static class SleepTimeout
 	{
-		public const int NeverSleep = -1, SystemSetting = -2;
+		public const int NeverSleep = -1;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("WARNING: " + message); }
 		public static void LogError(object message) { Console.WriteLine("ERROR: " + message); }
 		public static void LogException(Exception exception) { Console.WriteLine("ERROR: " + exception); }
 	}

@@ -269,12 +269,6 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(c => c.done);
 		}
-
-		internal static IEnumerator InvokeLater(MonoBehaviour mb, string name, float time)
-		{
-			yield return new WaitForSeconds(time);
-			Call(mb, name);
-		}
 	}
 
 	public class YieldInstruction { }

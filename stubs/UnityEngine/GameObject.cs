@@ -14,10 +14,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		GameObject(string name, bool prefab)
 		{
 			_name = name;
@@ -34,7 +30,6 @@ namespace UnityEngine
 		public Transform transform { get { return _transform; } }
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public bool CompareTag(string tag) { return this.tag == tag; }
 		public Animation animation { get { return (Animation)GetComponent(typeof(Animation)); } }
 
 		public bool activeSelf { get { return activeSelfFlag; } }
@@ -51,7 +46,6 @@ namespace UnityEngine
 		{
 			get { for (Transform t = _transform; (object)t != null; t = t.parentT) if (!t.go.activeSelfFlag) return false; return true; }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -60,18 +54,10 @@ namespace UnityEngine
 			Engine.Refresh(this);
 		}
 
-		public void SetActiveRecursively(bool state)
-		{
-			foreach (Transform t in GetComponentsInChildren<Transform>(true)) t.go.activeSelfFlag = state;
-			Engine.Refresh(this);
-		}
-
 		public Component AddComponent(Type componentType)
 		{
 			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (t != null && (object)GetComponent(t) == null) AddComponent(t);
-			if (componentType == typeof(Transform)) return _transform;
+				if ((object)GetComponent(r.type) == null) AddComponent(r.type);
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.go = this;
 			components.Add(c);
@@ -79,7 +65,6 @@ namespace UnityEngine
 			return c;
 		}
 		public Component AddComponent(string className) { return AddComponent(Engine.FindType(className)); }
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component GetComponent(Type type)
 		{
@@ -92,81 +77,45 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component[] GetComponents(Type type) { return components.FindAll(c => type.IsInstanceOfType(c)).ToArray(); }
 
 		public Component GetComponentInChildren(Type type)
 		{
-			foreach (Component c in GetComponentsInChildren(type, false)) return c;
+			foreach (Component c in GetComponentsInChildren(type)) return c;
 			return null;
 		}
-		public T GetComponentInChildren<T>() where T : Component { return (T)GetComponentInChildren(typeof(T)); }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+		public Component[] GetComponentsInChildren(Type type)
 		{
 			var list = new List<Component>();
-			if (!includeInactive && (object)_transform.parentT != null && !_transform.parentT.go.ActiveChain) return list.ToArray();
-			Collect(this, type, includeInactive, list);
+			if ((object)_transform.parentT == null || _transform.parentT.go.ActiveChain) Collect(this, type, list);
 			return list.ToArray();
 		}
-		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+		static void Collect(GameObject go, Type type, List<Component> list)
 		{
-			return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)c);
-		}
-		static void Collect(GameObject go, Type type, bool includeInactive, List<Component> list)
-		{
-			if (!includeInactive && !go.activeSelfFlag) return;
+			if (!go.activeSelfFlag) return;
 			foreach (Component c in go.components) if (type.IsInstanceOfType(c)) list.Add(c);
-			foreach (Transform t in go._transform.children) Collect(t.go, type, includeInactive, list);
+			foreach (Transform t in go._transform.children) Collect(t.go, type, list);
 		}
 
 		public static GameObject Find(string name)
 		{
-			string[] path = name.TrimStart('/').Split('/');
-			foreach (GameObject go in Engine.scene)
-			{
-				if (go.destroyed || go._name != path[0] || !go.activeInHierarchy) continue;
-				if (name.StartsWith("/") && (object)go._transform.parentT != null) continue;
-				Transform t = path.Length == 1 ? go._transform : go._transform.Find(string.Join("/", path, 1, path.Length - 1));
-				if ((object)t != null && t.go.activeInHierarchy) return t.go;
-			}
+			foreach (GameObject go in Engine.scene) if (go._name == name && go.activeInHierarchy) return go;
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Engine.scene) if (!go.destroyed && go.tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+
+		public void SendMessageUpwards(string methodName)
 		{
 			bool any = false;
-			for (Transform t = _transform; (object)t != null; t = t.parentT) any |= Engine.Send(t.go, methodName, value);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			for (Transform t = _transform; (object)t != null; t = t.parentT) any |= Engine.Send(t.go, methodName, null);
+			if (!any) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool any = false;
-			foreach (Transform t in GetComponentsInChildren<Transform>()) any |= Engine.Send(t.go, methodName, parameter);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
 	}
 }

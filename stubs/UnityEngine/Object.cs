@@ -16,8 +16,6 @@ namespace UnityEngine
 			set { Component c = this as Component; if ((object)c != null && (object)c.go != null) c.go._name = value; else _name = value; }
 		}
 
-		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
 		public static implicit operator bool(Object o) { return (object)o != null && !o.destroyed; }
 		public static bool operator ==(Object a, Object b)
 		{
@@ -25,18 +23,13 @@ namespace UnityEngine
 			return (object)a == (object)b;
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
-		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
-		public static Object Instantiate(Object original) { return Clone(original, false, Vector3.zero, Quaternion.identity); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, true, position, rotation); }
+		public static Object Instantiate(Object original) { return Clone((GameObject)original, false, Vector3.zero, Quaternion.identity); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone((GameObject)original, true, position, rotation); }
 
-		static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
+		// Clones the game object's tree with its components' field values; references into the tree point at the clone.
+		static GameObject Clone(GameObject src, bool place, Vector3 position, Quaternion rotation)
 		{
-			GameObject src = original as GameObject;
-			if ((object)src == null && original is Component) src = ((Component)original).go;
-			if ((object)src == null)
-				return (Object)original.MemberwiseClone();
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<KeyValuePair<Component, Component>>();
 			Engine.hold++;
@@ -50,7 +43,7 @@ namespace UnityEngine
 			foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
 			foreach (var p in pairs) p.Value.EngineCloned(p.Key);
 			Engine.Refresh(root);
-			return original is GameObject ? root : (Object)map[original];
+			return root;
 		}
 
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
@@ -58,6 +51,7 @@ namespace UnityEngine
 			GameObject go = new GameObject(src._name);
 			map[src] = go;
 			go.tag = src.tag;
+			go.layer = src.layer;
 			go.activeSelfFlag = src.activeSelfFlag;
 			Transform st = src.transform, t = go.transform;
 			map[st] = t;
@@ -128,7 +122,6 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.scene.ToArray())
 			{
 				if (go.destroyed || !go.activeInHierarchy) continue;
-				if (type.IsInstanceOfType(go)) list.Add(go);
 				foreach (Component c in go.components) if (!c.destroyed && type.IsInstanceOfType(c)) list.Add(c);
 			}
 			return list.ToArray();

@@ -37,10 +37,10 @@ namespace UnityEngine
 
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
-		public Transform root { get { Transform t = this; while ((object)t.parentT != null) t = t.parentT; return t; } }
+		internal Transform root { get { Transform t = this; while ((object)t.parentT != null) t = t.parentT; return t; } }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return (object)parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); }
 		}
@@ -62,7 +62,7 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 InverseTransformPoint(Vector3 p)
+		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
