@@ -153,7 +153,7 @@ public partial class MUIManager : MonoBehaviour
         // The tutorial is shown in place of level selection until Configuration says it is no
         // longer needed.
         if (Configuration.instance.mustShowTuto()) this.PlayTutorial();
-        else
+        else if (this.currMenu == 0)
         {
             this.StartCoroutine(this.hideMainMenu(false));
             this.currMenu = 4;

@@ -31,6 +31,7 @@ public class MUISocial : MonoBehaviour
     public void show ()
     {
         NGUITools.SetActive(this.socialPane, true);
+        this.hidePaneTimer = 0;
 
         this.buttFB.animation["PopFB"].speed = 1;
         this.buttFB.animation["PopFB"].time = 0;

@@ -1,16 +1,239 @@
-using System;
+using System.Collections.Generic;
 using System.IO;
+using Analytics;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests
 {
+	const string Played = "int Tut 1;string kPl_Nm Tester";
+
+	/// <summary>Starts the game on a save holding these prefs ("type key value", ';' between).</summary>
+	static Play Saved(string prefs)
+	{
+		string file = Path.GetTempFileName();
+		File.WriteAllText(file, prefs.Replace(' ', '\t').Replace(';', '\n') + "\n");
+		return new Play(file);
+	}
+
+	static Animation Anim(string name) { return GameObject.Find(name).animation; }
+	static UISprite Sprite(string name) { return (UISprite)GameObject.Find(name).GetComponent(typeof(UISprite)); }
+	static int Logged(string name) { return AnalyticsService.events.FindAll(e => e.name == name).Count; }
+
 	[Fact]
-	public void Explore()
+	public void ConfigButtonsPopOutAndBackAndSoundTogglesTheSavedSettingIconAndMusic()
 	{
 		using (Play play = new Play()) {
-			string s = play.Run("frames 5", "show", "frames 30", "show", "click buttConfig", "frames 30", "show", "click buttSound", "frames 2", "show", "click buttInfo", "frames 30", "show", "click buttBack", "frames 30", "show", "click buttRank", "frames 30", "show", "click buttBack", "frames 30", "click buttPlay", "frames 30", "show");
-			File.WriteAllText("/tmp/tmenu-explore.txt", s);
+			play.Run("frames 20", "click buttConfig", "frames 1");
+			Assert.True(Anim("buttSound").IsPlaying("PopSound") && Anim("buttConfig").IsPlaying("ConfigWheel"));
+			play.Run("frames 40", "click buttSound", "frames 1");
+			Assert.False(Anim("buttInfo").isPlaying);
+			AudioSource music = (AudioSource)GameObject.Find("MenuMusic").GetComponent(typeof(AudioSource));
+			Assert.False(Configuration.soundEnabled || music.isPlaying);
+			Assert.Equal(0, PlayerPrefs.GetInt("Sfx", 1));
+			Assert.True(GameObject.Find("iconSound") == null && GameObject.Find("iconNoSound") != null);
+			play.Run("frames 15", "click buttSound", "click buttConfig", "frames 1");
+			Assert.True(Configuration.soundEnabled && music.isPlaying && GameObject.Find("iconSound") != null);
+			Assert.Equal(-1, Anim("buttLang")["PopLang"].speed);
+			play.Run("frames 40");
+			Assert.False(Anim("buttLang").isPlaying || Anim("buttConfig").isPlaying);
+		}
+	}
+
+	[Fact]
+	public void InfoPaneOpensScrollsLogsItsViewOnceAndBackClosesIt()
+	{
+		string prefs;
+		using (Play play = new Play()) {
+			prefs = play.prefs;
+			play.Run("frames 5", "click buttConfig", "frames 40", "click buttInfo", "frames 1");
+			Assert.Null(GameObject.Find("buttBack"));
+			Assert.True(((BoxCollider)GameObject.Find("InfoScroll").GetComponent(typeof(BoxCollider))).enabled);
+			float top = GameObject.Find("InfoCamera").transform.position.y;
+			Assert.Contains("button buttBack", play.Run("frames 30", "show"));
+			Assert.True(GameObject.Find("InfoCamera").transform.position.y < top);
+			play.Run("click buttBack", "frames 1");
+			Assert.Null(GameObject.Find("InfoPane"));
+			play.Run("click buttInfo", "frames 30", "click buttBack", "frames 1");
+			Assert.Equal(1, Logged("InfoView"));
+		}
+		using (Play again = new Play(prefs)) {
+			again.Run("frames 5", "click buttInfo", "frames 2");
+			Assert.Equal(0, Logged("InfoView"));
+		}
+	}
+
+	[Fact]
+	public void SpanishChangesTheTextsAndTheFlagAndStaysAfterClosing()
+	{
+		using (Play play = new Play()) {
+			play.Run("frames 5", "click buttLang", "frames 5", "click buttSp", "click buttBack", "frames 5");
+			Assert.Equal("sp", Localization.instance.currentLanguage);
+			Assert.Equal("Lang_sp_icon", Sprite("flag").spriteName);
+			Assert.Contains("Naranja fácil -", play.Run("click buttRank", "frames 15", "show"));
+		}
+	}
+
+	[Fact]
+	public void CharacterSelectionChangesTheCharacterAndStarsShowsLocksAndBackSavesIt()
+	{
+		using (Play play = new Play()) {
+			play.Run("frames 5", "click buttChar", "frames 2");
+			Assert.False(((UISprite)GameObject.Find("buttChar1").transform.Find("lock").GetComponent(typeof(UISprite))).enabled);
+			Assert.True(((UISprite)GameObject.Find("buttChar4").transform.Find("lock").GetComponent(typeof(UISprite))).enabled);
+			play.Run("click buttChar1", "frames 2");
+			Assert.Equal(1, Configuration.currChar);
+			Assert.True(GameObject.Find("MenuCharacter").animation.IsPlaying("hello"));
+			Assert.True(Sprite("1_acc_star_2").enabled);
+			Assert.False(Sprite("0_speed_star_2").enabled);
+			play.Run("click buttChar4", "frames 2");
+			Assert.Equal("Keep the fire tail for 10 seconds to unlock this character", ((UILabel)GameObject.Find("LockedPane").GetComponent(typeof(UILabel))).text);
+			Assert.Null(GameObject.Find("StatsPane"));
+			play.Run("click buttBack", "frames 2");
+			Assert.Equal(1, Configuration.currChar);
+			Assert.Equal(1, PlayerPrefs.GetInt("S_CH"));
+			Assert.Equal(2, PlayerPrefs.GetInt("acc"));
+		}
+	}
+
+	[Fact]
+	public void RankingListsEachLevelOfTheChosenDifficultyWithADashWithoutABest()
+	{
+		using (Play play = new Play()) {
+			string easy = play.Run("frames 5", "click buttRank", "frames 15", "show");
+			Assert.Contains("label New Game Object: Psycho easy -", easy);
+			string medium = play.Run("click buttMedOff", "frames 15", "show");
+			Assert.Equal(4, medium.Split("label New Game Object: ").Length - 1);
+			Assert.Contains("Orange medium -", medium);
+			Assert.Contains("button buttMedOn", medium);
+			Assert.DoesNotContain("easy", medium);
+		}
+	}
+
+	[Fact]
+	public void ADifficultyButtonSetsWorldAndDifficultyAndLoadsGameplayThroughLoading()
+	{
+		using (Play play = Saved(Played)) {
+			Assert.Contains("label LevelTitle2: Space", play.Run("frames 5", "click buttPlay", "frames 2", "show"));
+			string printed = play.Run("click buttLvl2Hard", "show");
+			Assert.Equal(2, Configuration.instance.getCurrentWorld());
+			Assert.Equal(2, Configuration.instance.getLevelDiff());
+			Assert.Contains("scene Loading", printed);
+			Assert.Contains("scene Gameplay", play.Run("frames 5", "show"));
+		}
+	}
+
+	[Fact]
+	public void SocialButtonsOpenTheirAddresses()
+	{
+		using (Play play = new Play()) {
+			string printed = play.Run("frames 5", "click buttFB", "click buttTW", "click buttInfo", "frames 2", "click buttInfoFB");
+			Assert.Contains("OpenURL: http://twitter.com/StudioLikeitTest", printed);
+			Assert.Equal(2, printed.Split("OpenURL: http://www.facebook.com/StudioLikeitTest").Length - 1);
+		}
+	}
+
+	[Fact]
+	public void MenuCharacterDoesTricksOnATimerAndOnATapAndTurnsBoredAndFunnyAgain()
+	{
+		using (Play play = new Play()) {
+			play.Run("frames 5");
+			Animation anim = GameObject.Find("MenuCharacter").animation;
+			play.Run("click MenuCharacter");
+			Assert.True(anim.IsPlaying("backflip") || anim.IsPlaying("onefoot"));
+			List<string> seen = new List<string>();
+			for (int i = 0; i < 2500; i++) {
+				play.Run("frames 1");
+				foreach (string clip in new[] { "funny", "backflip", "onefoot", "boring", "idle", "hello" })
+					if (anim.IsPlaying(clip) && (seen.Count == 0 || seen[seen.Count - 1] != clip)) seen.Add(clip);
+			}
+			string order = string.Join(" ", seen);
+			Assert.Matches("^(backflip|onefoot) funny (backflip|onefoot) funny.* boring idle.* funny", order);
+		}
+	}
+
+	[Fact]
+	public void CharThreeShowsItsPointsConditionWhileLockedAndIsChosenOnceUnlocked()
+	{
+		using (Play play = new Play()) {
+			play.Run("frames 5", "click buttChar", "frames 2", "click buttChar3");
+			Assert.Equal("Score 5000 points in one run to unlock this character", ((UILabel)GameObject.Find("LockedPane").GetComponent(typeof(UILabel))).text);
+		}
+		using (Play play = Saved("int U_CH 11")) {
+			play.Run("frames 5", "click buttChar", "frames 2", "click buttChar3", "frames 2");
+			Assert.Equal(3, Configuration.currChar);
+			Assert.Null(GameObject.Find("LockedPane"));
+		}
+	}
+
+	[Fact]
+	public void PortugueseFrenchItalianAndGermanRollBackToEnglishOnCloseUnlessSpanishWasChosenAfter()
+	{
+		using (Play play = new Play()) {
+			play.Run("frames 5");
+			foreach (string lang in new[] { "Br", "Fr", "It", "Gr" }) {
+				play.Run("click buttLang", "frames 5", "click butt" + lang);
+				Assert.Equal(lang.ToLower(), Localization.instance.currentLanguage);
+				play.Run("click buttBack", "frames 5");
+				Assert.Equal("en", Localization.instance.currentLanguage);
+				Assert.Equal("Lang_en_icon", Sprite("flag").spriteName);
+			}
+			play.Run("click buttLang", "frames 5", "click buttGr", "click buttSp", "click buttBack", "frames 5");
+			Assert.Equal("sp", Localization.instance.currentLanguage);
+		}
+	}
+
+	[Fact]
+	public void AfterARunTheRankingShowsTheLevelsBestAndTheGameOverMailOpens()
+	{
+		using (Play play = Saved(Played)) {
+			play.Run("frames 5", "click buttPlay", "frames 2", "click buttLvl0Easy", "frames 100", "click buttStart", "frames 100", "key LeftArrow on", "frames 500", "key LeftArrow off");
+			int points = Level.instance.getPoints();
+			Assert.True(points > 0);
+			Assert.Contains("OpenURL: mailto:", play.Run("click bttnMail"));
+			string shown = play.Run("click bttnMenu", "frames 20", "click buttRank", "frames 15", "show");
+			Assert.Contains("Orange easy " + points + "\n", shown);
+			Assert.Contains("Spiral easy -", shown);
+		}
+	}
+
+	[Fact]
+	public void PlayStartsTheTutorialWhileItWasNeverPlayed()
+	{
+		using (Play play = new Play()) {
+			string printed = play.Run("frames 5", "click buttPlay", "frames 5", "show");
+			Assert.Equal(1, Logged("TutorialView"));
+			Assert.True(Configuration.instance.onTutorial);
+			Assert.Contains("scene Gameplay", printed);
+		}
+	}
+
+	[Fact]
+	public void PlayDoesNotOpenTheLevelPaneOverAnotherPane()
+	{
+		using (Play play = Saved(Played)) {
+			play.Run("frames 5", "click buttInfo", "frames 5", "click buttPlay", "frames 2");
+			Assert.Null(GameObject.Find("LevelPane"));
+			play.Run("click buttBack", "frames 2");
+			Assert.Null(GameObject.Find("InfoPane"));
+		}
+	}
+
+	[Fact]
+	public void SoundSavedOffKeepsTheMenuQuietAndShowsTheNoSoundIcon()
+	{
+		using (Play play = Saved("int Sfx 0")) {
+			play.Run("frames 5");
+			Assert.False(((AudioSource)GameObject.Find("MenuMusic").GetComponent(typeof(AudioSource))).isPlaying);
+			Assert.True(GameObject.Find("iconSound") == null && GameObject.Find("iconNoSound") != null);
+		}
+	}
+
+	[Fact]
+	public void SocialButtonsStayAfterAQuickBackFromTheRanking()
+	{
+		using (Play play = new Play()) {
+			Assert.Contains("button buttFB", play.Run("frames 5", "click buttRank", "frames 2", "click buttBack", "frames 40", "show"));
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +24,8 @@ public sealed class Play : IDisposable
 		foreach (Type type in new[] { typeof(Tracker), typeof(MemoryManager), typeof(Configuration), typeof(ScenesManager), typeof(SocialManager) })
 			Activator.CreateInstance(type, true);
 		Input.acceleration = Vector3.zero;
+		typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(0));
+		TutorialManager.tutoPaused = TutorialManager.acelerated = TutorialManager.breaked = false;
 		Analytics.AnalyticsService.events.Clear();
 		Console.SetOut(output);
 		Program.Start();

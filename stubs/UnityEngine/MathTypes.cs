@@ -135,7 +135,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random rng = new System.Random(0);
+		static System.Random rng = new System.Random(0);
 		public static float Range(float min, float max) { return min + (max - min) * (rng.Next(0, 16777217) / 16777216f); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 	}
