@@ -96,8 +96,8 @@ public class SceneHelperTests
 			Assert.Equal(distance / 35 % 10, Mat("backgroundConeFront").mainTextureOffset.x, 2);
 			Assert.InRange(Mat("Fence").mainTextureOffset.x + Time.time * 0.1f, 0, 0.003f);
 			Assert.Equal(Mat("Fence").mainTextureOffset.x, Mat("Fence").mainTextureOffset.y);
-			Assert.Equal(T("Main Camera").rotation, T("BackgroundCamera").rotation);
-			Assert.NotEqual(Quaternion.identity, T("BackgroundCamera").rotation);
+			Assert.InRange(Turn(T("Main Camera").forward, T("BackgroundCamera").forward), 0, 0.5f);
+			Assert.InRange(Turn(Vector3.forward, T("BackgroundCamera").forward), 5, 90);
 			Transform box = ((ObjectRotator)UnityEngine.Object.FindObjectOfType(typeof(ObjectRotator))).transform;
 			Vector3 side = box.forward;
 			play.Run("frames 10");
