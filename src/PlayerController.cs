@@ -43,8 +43,8 @@ public class PlayerController : MonoBehaviour
 			return;
 		}
 		Vector3 direction = accelerometter.getDirection();
-		// Tilt sets the wanted speed: 0 cruises at the pace of the chosen difficulty, forward up to the top speed of the character, back down to minSpeed.
-		float cruise = cruiseSpeed + 3 * Level.instance.getGameDiff();
+		// Tilt sets the wanted speed: 0 cruises, forward up to the top speed of the character, back down to minSpeed.
+		float cruise = getCruiseSpeed();
 		float topSpeed = 12 + 3 * Configuration.speed;
 		float target = direction.z > 0 ? cruise + direction.z * (topSpeed - cruise) : cruise + direction.z / 0.8f * (cruise - minSpeed);
 		target += rush;
@@ -100,6 +100,13 @@ public class PlayerController : MonoBehaviour
 			}
 		}
 	}
+	/// <summary>
+	/// The pace of the chosen difficulty: one jump covers its row gap.
+	/// </summary>
+	private float getCruiseSpeed ()
+	{
+		return cruiseSpeed + 3 * Level.instance.getGameDiff();
+	}
 	private void  jump (bool normalTouch)
 	{
 		velocity.y = jumpSpeed;
@@ -140,7 +147,7 @@ public class PlayerController : MonoBehaviour
 		if (!jumping)
 		{
 			jumping = true;
-			speed = cruiseSpeed + 3 * Level.instance.getGameDiff();
+			speed = getCruiseSpeed();
 			grounded = false;
 			jump(true);
 			// The first row lies startOffset beyond a normal jump, so the first jump is longer.

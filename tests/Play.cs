@@ -38,7 +38,7 @@ public sealed class Play : IDisposable
 	{
 		int start = output.GetStringBuilder().Length;
 		foreach (string command in commands) Program.Run(command);
-		return output.ToString().Substring(start);
+		return output.GetStringBuilder().ToString(start, output.GetStringBuilder().Length - start);
 	}
 
 	public string Printed { get { return output.ToString(); } }
