@@ -77,10 +77,13 @@ public static class Program
 		return float.Parse(text, CultureInfo.InvariantCulture);
 	}
 
-	/// <summary>The scene, the active buttons and labels with their texts, and in Gameplay the level and the player.</summary>
+	/// <summary>The scene, the active panes, buttons and labels with their texts, and in Gameplay the level and the player.</summary>
 	public static string Show()
 	{
 		StringBuilder text = new StringBuilder("scene " + Application.loadedLevelName + "\n");
+		foreach (Transform obj in UnityEngine.Object.FindObjectsOfType(typeof(Transform))) {
+			if (obj.name.EndsWith("Pane") || obj.name.EndsWith("pane")) text.Append("  pane " + obj.name + "\n");
+		}
 		foreach (UIButtonMessage butt in UnityEngine.Object.FindObjectsOfType(typeof(UIButtonMessage))) {
 			Transform label = butt.transform.Find("Label");
 			UILabel lbl = label == null ? null : (UILabel)label.GetComponent(typeof(UILabel));
