@@ -16,7 +16,8 @@ public static partial class SceneBuilder
 		items.firePrefab = Prefab("FireTail");
 		Add<ParticleEmitter>(items.firePrefab);
 		Add<ParticleRenderer>(items.firePrefab);
-		Add<FireTail>(items.firePrefab);
+		// Fire lasts long enough for FireTail's unlock of character 4 after 10 s of fire.
+		Add<FireTail>(items.firePrefab).fireTime = 12;
 		items.moonPrefab = Prefab("Moon");
 		Add<Moon>(items.moonPrefab);
 		ObstaclesController obstacles = Add<ObstaclesController>(level);

@@ -143,7 +143,7 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void CratesGiveItemsForTheirTimeWithTheirIconFireFliesForFivePointsAMetreMoonJumpsHigherBubbleShowsItsField()
+	public void CratesGiveItemsForTheirTimeWithTheirIconFireFliesForFivePointsAMetreAndUnlocksCharFourMoonJumpsHigherBubbleShowsItsField()
 	{
 		using (Play play = Start()) {
 			Assert.True(Collect(play, 2));
@@ -153,7 +153,9 @@ public class GameplayTests
 			Assert.Equal(4, Me().y, 0);
 			Assert.True(PlayerController.instance.isFireball() && Anim("fireball"));
 			Assert.Equal(5 * (Level.instance.getDistanceInMts() - metres), Points() - points);
-			Assert.InRange(Lasts(2), 45, 55);
+			Assert.True(MemoryManager.instance.isCharLocked(4));
+			Assert.InRange(Lasts(2), 495, 505);
+			Assert.False(MemoryManager.instance.isCharLocked(4));
 			Assert.True(On("itemPane"));
 			Type("frames 15");
 			Assert.False(On("itemPane"));
