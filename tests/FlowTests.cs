@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Analytics;
@@ -10,9 +9,7 @@ public class FlowTests
 	/// <summary>A save whose tutorial was played, by a player named Ana.</summary>
 	internal static string PlayedSave()
 	{
-		string prefs = Path.GetTempFileName();
-		File.WriteAllText(prefs, "int\tTut\t1\nstring\tkPl_Nm\tAna\n");
-		return prefs;
+		return Play.Save("int Tut 1\nstring kPl_Nm Ana");
 	}
 
 	static string[] Events(string name)

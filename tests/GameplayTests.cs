@@ -11,9 +11,7 @@ public class GameplayTests
 
 	static Play Start(string prefs = Named, string level = "buttLvl0Easy")
 	{
-		string path = Path.GetTempFileName();
-		File.WriteAllText(path, prefs.Replace(' ', '\t'));
-		Play play = new Play(path);
+		Play play = new Play(Play.Save(prefs));
 		foreach (string key in new[] { "Left", "Right", "Up", "Down" }) Type("key " + key + "Arrow off");
 		play.Run("frames 60", "click buttPlay", "frames 20", "click " + level, "frames 200");
 		return play;
@@ -28,26 +26,20 @@ public class GameplayTests
 	static bool On(string name) { return GameObject.Find(name) != null; }
 	static int Item() { return ItemsController.instance.getCurrentItem(); }
 
-	static float lastY;
 	// One frame of a player aiming at a reachable platform, near the given target if any, and into the target when it is close.
 	static void Steer(Vector3? aim = null)
 	{
 		Vector3 me = Me();
-		float vy = (me.y - lastY) / 0.02f, speed = PlayerController.instance.getSpeed(), best = 1e9f, dx = 0, dz = 0;
-		lastY = me.y;
-		foreach (PlatformScript p in UnityEngine.Object.FindObjectsOfType(typeof(PlatformScript))) {
+		float best = 1e9f, dx = 0, dz = 0;
+		foreach (var (p, way, ez) in Steering.Reachable()) {
 			Vector3 pos = p.transform.position;
-			float disc = vy * vy + 56 * (me.y - pos.y);
-			if (pos.y < -0.5f || pos.z < me.z - 3 || disc < 0) continue;
-			float t = (vy + (float)Math.Sqrt(disc)) / 28, ez = pos.z - me.z - speed * t, ex = pos.x - me.x, score = 0;
-			if (t < 0.05f || Math.Abs(ez) > 2 * t * t + 3 || Math.Abs(ex) > 8 * t + 3) continue;
+			float ex = way, score = 0;
 			if (aim != null) { ex += Mathf.Clamp(aim.Value.x - pos.x, -2.5f, 2.5f); score = Math.Abs(pos.x - aim.Value.x); }
 			score += Math.Abs(ez) + Math.Abs(ex) * 0.3f;
 			if (score < best) { best = score; dx = ex; dz = ez; }
 		}
 		if (aim != null && aim.Value.z - me.z < 5) dx = aim.Value.x - me.x;
-		Type("key LeftArrow " + (dx < -0.4f ? "on" : "off"), "key RightArrow " + (dx > 0.4f ? "on" : "off"),
-			"key UpArrow " + (dz > 0.3f ? "on" : "off"), "key DownArrow " + (dz < -0.3f ? "on" : "off"), "frames 1");
+		Steering.Hold(dx, dz);
 	}
 
 	static Vector3? Crate() { return Find<Create>().isCreateOnScreen() ? Ahead(Find<Create>(), 40) : null; }

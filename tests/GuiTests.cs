@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,9 +8,7 @@ public class GuiTests
 
 	static Play Start(string prefs, bool go = true)
 	{
-		string path = Path.GetTempFileName();
-		File.WriteAllText(path, prefs.Replace(' ', '\t'));
-		Play play = new Play(path);
+		Play play = new Play(Play.Save(prefs));
 		play.Run("frames 60", "click buttPlay", "frames 20", "click buttLvl0Easy", "frames 200");
 		if (go) Go(play);
 		return play;
@@ -35,33 +32,25 @@ public class GuiTests
 		return o.x > 0.25f ? (o.y > 0.25f ? 1 : 2) : (o.y > 0.25f ? 0 : 3);
 	}
 
-	static float lastY;
 	static bool slow; // aim at the nearest platforms, which keeps the pace low
 
 	// One frame of a player who aims at a reachable platform, of the wanted colour if any, else plain, else any.
-	static void Steer(Play play, Func<int, bool> wanted)
+	static void Steer(Func<int, bool> wanted)
 	{
 		Vector3 me = Me();
-		float vy = (me.y - lastY) / 0.02f, speed = PlayerController.instance.getSpeed(), bestScore = 1e9f, dx = 0, dz = 0;
-		lastY = me.y;
-		foreach (PlatformScript p in UnityEngine.Object.FindObjectsOfType(typeof(PlatformScript))) {
-			Vector3 pos = p.transform.position;
-			float disc = vy * vy + 56 * (me.y - pos.y);
-			if (pos.y < -0.5f || pos.z < me.z - 3 || disc < 0) continue;
-			float t = (vy + (float)Math.Sqrt(disc)) / 28, ez = pos.z - me.z - speed * t, ex = pos.x - me.x;
-			if (t < 0.05f || Math.Abs(ez) > 2 * t * t + 3 || Math.Abs(ex) > 8 * t + 3) continue;
+		float bestScore = 1e9f, dx = 0, dz = 0;
+		foreach (var (p, ex, ez) in Steering.Reachable()) {
 			int c = ColourOf(p);
-			float score = (wanted(c) ? 0 : c == 0 ? 100 : Quest(c) ? 300 : 200) + Math.Abs(ez) + Math.Abs(ex) * 0.3f + (slow ? pos.z - me.z : 0);
+			float score = (wanted(c) ? 0 : c == 0 ? 100 : Quest(c) ? 300 : 200) + Math.Abs(ez) + Math.Abs(ex) * 0.3f + (slow ? p.transform.position.z - me.z : 0);
 			if (score < bestScore) { bestScore = score; dx = ex; dz = ez; }
 		}
-		play.Run("key LeftArrow " + (dx < -0.4f ? "on" : "off"), "key RightArrow " + (dx > 0.4f ? "on" : "off"),
-			"key UpArrow " + (dz > 0.3f ? "on" : "off"), "key DownArrow " + (dz < -0.3f ? "on" : "off"), "frames 1");
+		Steering.Hold(dx, dz);
 	}
 
 	static bool PlayUntil(Play play, Func<bool> done, Func<int, bool> wanted, int frames = 3000)
 	{
 		bool ok;
-		for (int i = 0; !(ok = done()) && i < frames && Level.instance.isPlaying(); i++) Steer(play, wanted);
+		for (int i = 0; !(ok = done()) && i < frames && Level.instance.isPlaying(); i++) Steer(wanted);
 		play.Run("key LeftArrow off", "key RightArrow off", "key UpArrow off", "key DownArrow off");
 		return ok;
 	}

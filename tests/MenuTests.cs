@@ -1,20 +1,13 @@
 using System.Collections.Generic;
-using System.IO;
 using Analytics;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests
 {
-	const string Played = "int Tut 1;string kPl_Nm Tester";
+	const string Played = "int Tut 1\nstring kPl_Nm Tester";
 
-	/// <summary>Starts the game on a save holding these prefs ("type key value", ';' between).</summary>
-	static Play Saved(string prefs)
-	{
-		string file = Path.GetTempFileName();
-		File.WriteAllText(file, prefs.Replace(' ', '\t').Replace(';', '\n') + "\n");
-		return new Play(file);
-	}
+	static Play Saved(string prefs) { return new Play(Play.Save(prefs)); }
 
 	static Animation Anim(string name) { return GameObject.Find(name).animation; }
 	static UISprite Sprite(string name) { return (UISprite)GameObject.Find(name).GetComponent(typeof(UISprite)); }

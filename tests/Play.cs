@@ -33,6 +33,14 @@ public sealed class Play : IDisposable
 		Application.RegisterScene("Gameplay", () => { SceneBuilder.BuildGameplay(); Activator.CreateInstance(typeof(Level), true); });
 	}
 
+	/// <summary>A save file holding these prefs, one "type key value" a line.</summary>
+	public static string Save(string prefs)
+	{
+		string path = Path.GetTempFileName();
+		File.WriteAllText(path, prefs.Replace(' ', '\t') + "\n");
+		return path;
+	}
+
 	/// <summary>Runs the commands and returns what the game printed meanwhile.</summary>
 	public string Run(params string[] commands)
 	{

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -11,9 +10,7 @@ public class SceneHelperTests
 
 	static Play Played()
 	{
-		string file = Path.GetTempFileName();
-		File.WriteAllText(file, "int\tTut\t1\nstring\tkPl_Nm\tTester\n");
-		return new Play(file);
+		return new Play(Play.Save("int Tut 1\nstring kPl_Nm Tester"));
 	}
 
 	[Fact]
