@@ -3,29 +3,18 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-
-	public Style style = Style.Once;
 	public float duration = 1f;
 	float mFactor;
 	float mDirection = 1f;
 
+	// Plays once: at either end the tween stops.
 	public void Update()
 	{
 		mFactor += mDirection * (duration > 0f ? Time.deltaTime / duration : 1f);
-		if (style == Style.Loop && mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		else if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f))
-		{
-			mFactor = mFactor > 1f ? 2f - mFactor : -mFactor;
-			mDirection = -mDirection;
-		}
-		if (style == Style.Once && (mFactor > 1f || mFactor < 0f))
-		{
-			mFactor = Mathf.Clamp01(mFactor);
-			OnUpdate(mFactor);
-			enabled = false;
-		}
-		else OnUpdate(mFactor);
+		bool end = mFactor > 1f || mFactor < 0f;
+		mFactor = Mathf.Clamp01(mFactor);
+		OnUpdate(mFactor);
+		if (end) enabled = false;
 	}
 
 	public void Play(bool forward)
@@ -47,7 +36,6 @@ public abstract class UITweener : MonoBehaviour
 		T comp = (T)go.GetComponent(typeof(T));
 		if (comp == null) comp = (T)go.AddComponent(typeof(T));
 		comp.duration = duration;
-		comp.style = Style.Once;
 		comp.mFactor = 0f;
 		comp.mDirection = 1f;
 		comp.enabled = true;
