@@ -34,7 +34,7 @@ public static partial class SceneBuilder
 
 	public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
 	{
-		GameObject obj = parent != null && IsPrefab(parent) ? GameObject.CreatePrefab(name) : new GameObject(name);
+		GameObject obj = parent != null && parent.isPrefab ? GameObject.CreatePrefab(name) : new GameObject(name);
 		if (parent != null) obj.transform.parent = parent.transform;
 		obj.transform.localPosition = new Vector3(x, y, z);
 		named[name] = obj;
@@ -46,11 +46,6 @@ public static partial class SceneBuilder
 		GameObject obj = GameObject.CreatePrefab(name);
 		named[name] = obj;
 		return obj;
-	}
-
-	static bool IsPrefab(GameObject obj)
-	{
-		return obj.isPrefab;
 	}
 
 	public static T Add<T>(GameObject obj) where T : Component
