@@ -41,7 +41,12 @@ public static class Program
 			GameObject target = GameObject.Find(rest);
 			if (target == null) Console.WriteLine("no active object " + rest);
 			else if (target.GetComponent(typeof(UIButtonMessage)) != null) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-			else Tap(target);
+			else {
+				// NGUI's camera sends OnClick to a tapped object whose collider takes taps.
+				Collider hit = (Collider)target.GetComponent(typeof(Collider));
+				if (hit != null && hit.enabled) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+				Tap(target);
+			}
 			break;
 		case "type":
 			UIInput input = (UIInput)UnityEngine.Object.FindObjectOfType(typeof(UIInput));

@@ -101,7 +101,7 @@ public static partial class SceneBuilder
 		lvl.lvlDark = MenuSprite("LevelDark", lvl.levelSelectionUI, "dark").gameObject;
 		string[] worlds = { "Orange", "Spiral", "Space", "Psycho" };
 		for (int i = 0; i < worlds.Length; i++) {
-			GameObject obj = Obj("Level" + i, lvl.lvlPane, -300 + 200 * i, 0);
+			GameObject obj = Obj("Level" + i, lvl.lvlPane, -300 + 200 * i, -250);
 			LevelItem item = Add<LevelItem>(obj);
 			item.levelId = i;
 			item.itemCollider = Add<BoxCollider>(obj);
@@ -113,6 +113,7 @@ public static partial class SceneBuilder
 			item.buttEasy = Button("buttLvl" + i + "Easy", item.buttons, obj, "startEasy", "Easy");
 			item.buttMedium = Button("buttLvl" + i + "Normal", item.buttons, obj, "startNormal", "Normal");
 			item.buttHard = Button("buttLvl" + i + "Hard", item.buttons, obj, "startHard", "Hard");
+			item.buttons.SetActive(false);
 		}
 
 		chars.charMenuContainer = Obj("CharPane", ui);

@@ -35,6 +35,35 @@ public class LevelItem : MonoBehaviour
 		checkSharedLevel=false;
 	}
 	
+	public virtual void  Update (){
+		if(checkEnabled){
+			checkEnabled=false;
+			isEnabled = levelId <= Configuration.instance.getLastWorldUnlocked();
+			lockBack.enabled=!isEnabled;
+			alock.enabled=!isEnabled;
+			unselect();
+			itemCollider.enabled=isEnabled;
+		}
+		if(isSelected && currentIdSelected != levelId){
+			unselect();
+		}
+	}
+	
+	/// <summary>
+	/// NGUI sends OnClick to the tapped collider, which only an unlocked world keeps enabled.
+	/// </summary>
+	public virtual void  OnClick (){
+		cover.enabled=true;
+		isSelected=true;
+		currentIdSelected=levelId;
+		
+		NGUITools.SetActive(buttons,true);
+		NGUITools.SetActive(buttMedium, Configuration.instance.getLastDiffUnlocked() >= 1);
+		NGUITools.SetActive(buttHard, Configuration.instance.getLastDiffUnlocked() >= 2);
+		itemCollider.enabled=false;
+		NGUITools.PlaySound(sfxAudio);
+	}
+	
 	public virtual void  unselect (){
 		cover.enabled=false;
 		isSelected=false;

@@ -40,7 +40,7 @@ public class FlowTests
 		string prefs = PlayedSave();
 		using (Play play = new Play(prefs)) {
 			play.Run("frames 5", "click buttConfig", "frames 40", "click buttSound", "frames 40");
-			play.Run("click buttPlay", "frames 60", "click buttLvl0Easy", "frames 60", "type Bea", "frames 10",
+			play.Run("click buttPlay", "frames 60", "click Level0", "click buttLvl0Easy", "frames 60", "type Bea", "frames 10",
 				"key KeypadEnter on", "frames 2", "key KeypadEnter off", "frames 20", "click bttnCam", "frames 10");
 			Assert.Equal("Bea", MemoryManager.getPlayerName());
 		}
@@ -49,7 +49,7 @@ public class FlowTests
 			Assert.False(Configuration.soundEnabled);
 			Assert.Equal("Bea", MemoryManager.getPlayerName());
 			Assert.Equal(1, MemoryManager.getPlayerPreferredCam());
-			Assert.Contains("button buttLvl0Easy", play.Run("click buttPlay", "frames 60", "show"));
+			Assert.Contains("pane LevelPane", play.Run("click buttPlay", "frames 60", "show"));
 		}
 	}
 
@@ -101,7 +101,7 @@ public class FlowTests
 		string prefs = PlayedSave();
 		Play play = new Play(prefs);
 		using (play) {
-			string printed = play.Run("frames 5", "click buttPlay", "frames 60", "click buttLvl0Easy", "frames 60", "key KeypadEnter on", "frames 2", "key KeypadEnter off", "frames 50");
+			string printed = play.Run("frames 5", "click buttPlay", "frames 60", "click Level0", "click buttLvl0Easy", "frames 60", "key KeypadEnter on", "frames 2", "key KeypadEnter off", "frames 50");
 			Assert.Contains("Ahora PlayCount es:1", printed);
 			Assert.Empty(Events("PlayAgainCounter"));
 		}

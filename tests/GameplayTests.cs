@@ -13,7 +13,7 @@ public class GameplayTests
 	{
 		Play play = new Play(Play.Save(prefs));
 		foreach (string key in new[] { "Left", "Right", "Up", "Down" }) Type("key " + key + "Arrow off");
-		play.Run("frames 60", "click buttPlay", "frames 20", "click " + level, "frames 200");
+		play.Run("frames 60", "click buttPlay", "frames 20", "click Level" + level[7], "click " + level, "frames 200");
 		return play;
 	}
 

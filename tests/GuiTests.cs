@@ -9,7 +9,7 @@ public class GuiTests
 	static Play Start(string prefs, bool go = true)
 	{
 		Play play = new Play(Play.Save(prefs));
-		play.Run("frames 60", "click buttPlay", "frames 20", "click buttLvl0Easy", "frames 200");
+		play.Run("frames 60", "click buttPlay", "frames 20", "click Level0", "click buttLvl0Easy", "frames 200");
 		if (go) Go(play);
 		return play;
 	}
@@ -104,7 +104,7 @@ public class GuiTests
 			prefs = play.prefs;
 		}
 		using (Play play = new Play(prefs)) {
-			string shown = play.Run("frames 60", "click buttPlay", "frames 20", "click buttLvl0Easy", "frames 200", "show");
+			string shown = play.Run("frames 60", "click buttPlay", "frames 20", "click Level0", "click buttLvl0Easy", "frames 200", "show");
 			Assert.Contains("label lblName: Ann", shown);
 			Assert.Contains("buttStart", shown);
 			Assert.DoesNotContain("lblNameTooltip", shown);
@@ -289,7 +289,7 @@ public class GuiTests
 				Assert.False(GUIManager.instance.unlockCharPane.activeSelf);
 				Die(play);
 				Assert.Equal(1, PlayerPrefs.GetInt("Lvl"));
-				play.Run("click bttnMenu", "frames 200", "click buttPlay", "frames 20", "click buttLvl0Normal", "frames 200");
+				play.Run("click bttnMenu", "frames 200", "click buttPlay", "frames 20", "click Level0", "click buttLvl0Normal", "frames 200");
 				Go(play);
 				PlayUntil(play, () => Points() >= 60, Plain);
 				Die(play);

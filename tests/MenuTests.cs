@@ -106,13 +106,34 @@ public class MenuTests
 	[Fact]
 	public void ADifficultyButtonSetsWorldAndDifficultyAndLoadsGameplayThroughLoading()
 	{
-		using (Play play = Saved(Played)) {
+		using (Play play = Saved(Played + "\nint Lvl 2\nint Diff 2")) {
 			Assert.Contains("label LevelTitle2: Space", play.Run("frames 5", "click buttPlay", "frames 2", "show"));
-			string printed = play.Run("click buttLvl2Hard", "show");
+			string printed = play.Run("click Level2", "click buttLvl2Hard", "show");
 			Assert.Equal(2, Configuration.instance.getCurrentWorld());
 			Assert.Equal(2, Configuration.instance.getLevelDiff());
 			Assert.Contains("scene Loading", printed);
 			Assert.Contains("scene Gameplay", play.Run("frames 5", "show"));
+		}
+	}
+
+	[Fact]
+	public void LockedWorldsAndDifficultiesDoNotStartUntilTheyAreUnlocked()
+	{
+		using (Play play = Saved(Played)) {
+			Assert.DoesNotContain("buttLvl", play.Run("frames 5", "click buttPlay", "frames 2", "show"));
+			Assert.True(((UISprite)GameObject.Find("Level1").transform.Find("alock").GetComponent(typeof(UISprite))).enabled);
+			Assert.False(((UISprite)GameObject.Find("Level0").transform.Find("alock").GetComponent(typeof(UISprite))).enabled);
+			string shown = play.Run("click Level1", "click Level3", "click Level0", "show");
+			Assert.Contains("button buttLvl0Easy", shown);
+			Assert.DoesNotContain("buttLvl0Normal", shown);
+			Assert.DoesNotContain("buttLvl1", shown);
+			Assert.Contains("no active object buttLvl0Normal", play.Run("click buttLvl0Normal"));
+			Configuration.instance.unlockNextWorld();
+			shown = play.Run("click buttBack", "frames 2", "click buttPlay", "frames 2", "click Level1", "frames 1", "show");
+			Assert.Contains("button buttLvl1Normal", shown);
+			Assert.DoesNotContain("buttLvl0", shown);
+			Assert.Contains("scene Loading", play.Run("click buttLvl1Normal", "show"));
+			Assert.Equal(new[] { 1, 1 }, new[] { Configuration.instance.getCurrentWorld(), Configuration.instance.getLevelDiff() });
 		}
 	}
 
@@ -180,7 +201,7 @@ public class MenuTests
 	public void AfterARunTheRankingShowsTheLevelsBestAndTheGameOverMailOpens()
 	{
 		using (Play play = Saved(Played)) {
-			play.Run("frames 5", "click buttPlay", "frames 2", "click buttLvl0Easy", "frames 100", "click buttStart", "frames 100", "key LeftArrow on", "frames 500", "key LeftArrow off");
+			play.Run("frames 5", "click buttPlay", "frames 2", "click Level0", "click buttLvl0Easy", "frames 100", "click buttStart", "frames 100", "key LeftArrow on", "frames 500", "key LeftArrow off");
 			int points = Level.instance.getPoints();
 			Assert.True(points > 0);
 			Assert.Contains("OpenURL: mailto:", play.Run("click bttnMail"));

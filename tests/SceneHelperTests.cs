@@ -10,7 +10,7 @@ public class SceneHelperTests
 
 	static Play Played()
 	{
-		return new Play(Play.Save("int Tut 1\nstring kPl_Nm Tester"));
+		return new Play(Play.Save("int Tut 1\nstring kPl_Nm Tester\nint Lvl 1"));
 	}
 
 	[Fact]
@@ -83,7 +83,7 @@ public class SceneHelperTests
 	public void GameplayBackgroundTakesTheWorldsTexturesAndScrollsWithTheRunFollowingTheCameraAsTheFenceAndCrateTurn()
 	{
 		using (Play play = Played()) {
-			play.Run("frames 5", "click buttPlay", "frames 2", "click buttLvl1Easy", "frames 100");
+			play.Run("frames 5", "click buttPlay", "frames 2", "click Level1", "click buttLvl1Easy", "frames 100");
 			Assert.Equal("txtr_CF_blue", Mat("backgroundConeFront").mainTexture.name);
 			Assert.Equal("txtr_CB_blue", Mat("backgroundConeBack").mainTexture.name);
 			Assert.Equal("txtr_CH_blue", Mat("backgroundConeHole").mainTexture.name);

@@ -86,7 +86,7 @@ public class TutorialTests
 			Assert.False(Configuration.instance.onTutorial);
 		}
 		using (Play play = new Play(prefs)) {
-			Assert.Contains("button buttLvl0Easy", play.Run("frames 5", "click buttPlay", "frames 60", "show"));
+			Assert.Contains("pane LevelPane", play.Run("frames 5", "click buttPlay", "frames 60", "show"));
 			Assert.DoesNotContain(AnalyticsService.events, e => e.name == "TutorialView");
 		}
 	}
