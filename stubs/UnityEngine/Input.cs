@@ -6,7 +6,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<string> held = new HashSet<string>();
-		static readonly Dictionary<string, int> downFrame = new Dictionary<string, int>(), upFrame = new Dictionary<string, int>();
+		static readonly Dictionary<string, int> downFrame = new Dictionary<string, int>();
 
 		public static Vector3 acceleration { get; set; }
 		public static Vector3 mousePosition { get; set; }
@@ -16,19 +16,15 @@ namespace UnityEngine
 
 		public static void SetKey(KeyCode key, bool down) { Set("key " + key, down); }
 		public static bool GetKey(KeyCode key) { return held.Contains("key " + key); }
-		public static bool GetKeyDown(KeyCode key) { return At(downFrame, "key " + key); }
-		public static bool GetKeyUp(KeyCode key) { return At(upFrame, "key " + key); }
 
 		public static void SetButton(string buttonName, bool down) { Set("button " + buttonName, down); }
-		public static bool GetButton(string buttonName) { return held.Contains("button " + buttonName); }
 		public static bool GetButtonDown(string buttonName) { return At(downFrame, "button " + buttonName); }
-		public static bool GetButtonUp(string buttonName) { return At(upFrame, "button " + buttonName); }
 
-		// A change made between frames shows in the next frame's Down/Up.
+		// A press made between frames shows in the next frame's Down.
 		static void Set(string id, bool down)
 		{
 			if (down ? !held.Add(id) : !held.Remove(id)) return;
-			(down ? downFrame : upFrame)[id] = Time.frameCount + 1;
+			if (down) downFrame[id] = Time.frameCount + 1;
 		}
 
 		static bool At(Dictionary<string, int> frames, string id)
@@ -38,12 +34,9 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
-		public TouchPhase phase { get; set; }
 	}
 
 	public enum KeyCode

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
 	public struct Bounds
 	{
 		public Vector3 center { get; set; }
@@ -99,39 +97,13 @@ namespace UnityEngine
 		public Vector3 center { get; set; }
 		public float height { get; set; } = 2;
 		public float radius { get; set; } = 0.5f;
-		public bool isGrounded { get; private set; }
 
 		internal override Bounds LocalBox() { return new Bounds(center, new Vector3(radius * 2, Mathf.Max(height, radius * 2), radius * 2)); }
 
-		// Moves axis by axis (y, x, z); each step stops at the face of a solid collider of another object.
-		public CollisionFlags Move(Vector3 motion)
+		// Moves without blocking; trigger enter events follow in Physics.Step.
+		public void Move(Vector3 motion)
 		{
-			var solids = new List<Collider>();
-			foreach (Collider c in FindObjectsOfType(typeof(Collider)))
-				if (!c.isTrigger && c.live && c.gameObject != gameObject) solids.Add(c);
-			CollisionFlags flags = CollisionFlags.None;
-			foreach (Vector3 axis in new[] { Vector3.up, Vector3.right, Vector3.forward })
-			{
-				float step = Vector3.Dot(motion, axis);
-				if (step == 0) continue;
-				Bounds me = bounds;
-				float wanted = step;
-				foreach (Collider s in solids)
-				{
-					Bounds b = s.bounds;
-					bool beside = false;
-					foreach (Vector3 o in Physics.axes)
-						if (o != axis && (Vector3.Dot(b.min - me.max, o) >= 0 || Vector3.Dot(b.max - me.min, o) <= 0)) beside = true;
-					if (beside) continue;
-					float ahead = Vector3.Dot(b.min - me.max, axis), behind = Vector3.Dot(b.max - me.min, axis);
-					if (step > 0 && ahead >= -1e-3f) step = Mathf.Min(step, Mathf.Max(ahead, 0));
-					if (step < 0 && behind <= 1e-3f) step = Mathf.Max(step, Mathf.Min(behind, 0));
-				}
-				transform.position = transform.position + axis * step;
-				if (step != wanted) flags |= axis.y != 0 ? (wanted < 0 ? CollisionFlags.Below : CollisionFlags.Above) : CollisionFlags.Sides;
-			}
-			isGrounded = (flags & CollisionFlags.Below) != 0;
-			return flags;
+			transform.position = transform.position + motion;
 		}
 	}
 

@@ -32,7 +32,6 @@ namespace UnityEngine
 				if (part.Length != 3) continue;
 				string key = Unescape(part[1]), value = Unescape(part[2]);
 				if (part[0] == "int") prefs[key] = int.Parse(value, CultureInfo.InvariantCulture);
-				else if (part[0] == "float") prefs[key] = float.Parse(value, CultureInfo.InvariantCulture);
 				else prefs[key] = value;
 			}
 			return prefs;
@@ -43,8 +42,8 @@ namespace UnityEngine
 			var sb = new StringBuilder();
 			foreach (var kv in Load())
 			{
-				string type = kv.Value is int ? "int" : kv.Value is float ? "float" : "string";
-				string value = kv.Value is float ? ((float)kv.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
+				string type = kv.Value is int ? "int" : "string";
+				string value = Convert.ToString(kv.Value, CultureInfo.InvariantCulture);
 				sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(value)).Append('\n');
 			}
 			File.WriteAllText(path, sb.ToString(), new UTF8Encoding(false));
@@ -76,15 +75,9 @@ namespace UnityEngine
 
 		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { Load()[key] = value; }
-		public static void SetFloat(string key, float value) { Load()[key] = value; }
 		public static void SetString(string key, string value) { Load()[key] = value; }
-		public static bool HasKey(string key) { return Load().ContainsKey(key); }
-		public static void DeleteKey(string key) { Load().Remove(key); }
-		public static void DeleteAll() { Load().Clear(); }
 	}
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
 		static string Root()
 		{
 			if (root != null) return root;
-			root = Environment.GetEnvironmentVariable("UNITY_RESOURCES");
 			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 				for (DirectoryInfo d = new DirectoryInfo(start); root == null && d != null; d = d.Parent)
 					if (Directory.Exists(Path.Combine(d.FullName, "Resources"))) root = Path.Combine(d.FullName, "Resources");
