@@ -39,7 +39,8 @@ public class Level {
 	public static Level instance = new Level();
 	
 	/// <summary>
-	/// Looks up the PlatformsController in whatever scene is loaded when Level is first used.
+	/// Level lives for the whole program; changeInLevelDiff reaches the current scene's
+	/// PlatformsController through its instance.
 	/// </summary>
 	private Level () {
 		instance = this;
@@ -253,7 +254,7 @@ public class Level {
 					numberOfColumns = 3;
 					break;
 			}
-			platformsController.setNumberOfColumnsInLevel( numberOfColumns );
+			PlatformsController.instance.setNumberOfColumnsInLevel( numberOfColumns );
 			// singleColumn only changes in random mode, so before that it keeps its previous
 			// value.
 			singleColumn = numberOfColumns == 1;

@@ -113,6 +113,28 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void ASecondRunInOneProgramLaysItsRandomColumnsOnItsOwnPlatforms()
+	{
+		using (Play play = Start()) {
+			Level.instance.diffDistanceSetter = 20;
+			Go(play);
+			Fall();
+			play.Run("frames 200", "click bttnMenu", "frames 200", "click buttPlay", "frames 20", "click Level0", "click buttLvl0Easy", "frames 200");
+			Go(play);
+			int start = play.Printed.Length, columns = 3;
+			for (int i = 0; i < 400 && columns == 3 && Level.instance.isPlaying(); i++) {
+				for (int f = 0; f < 50; f++) Steer();
+				string printed = play.Printed.Substring(start);
+				int at = printed.LastIndexOf("Columnas:");
+				if (at >= 0) columns = printed[at + 9] - '0';
+			}
+			Assert.NotEqual(3, columns);
+			Assert.Equal(columns, PlatformsController.instance.columnsOfPlatforms);
+			Assert.DoesNotContain("ERROR", play.Printed);
+		}
+	}
+
+	[Fact]
 	public void TiltAndArrowKeysSteerSidewaysSpeedUpAndBrake()
 	{
 		using (Play play = Start()) {

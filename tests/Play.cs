@@ -21,7 +21,7 @@ public sealed class Play : IDisposable
 		prefs = prefsFile ?? Path.GetTempFileName();
 		if (prefsFile == null) File.WriteAllText(prefs, "");
 		PlayerPrefs.path = prefs;
-		foreach (Type type in new[] { typeof(Tracker), typeof(MemoryManager), typeof(Configuration), typeof(ScenesManager), typeof(SocialManager) })
+		foreach (Type type in new[] { typeof(Tracker), typeof(MemoryManager), typeof(Configuration), typeof(ScenesManager), typeof(SocialManager), typeof(Level) })
 			Activator.CreateInstance(type, true);
 		Input.acceleration = Vector3.zero;
 		typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(0));
@@ -29,8 +29,6 @@ public sealed class Play : IDisposable
 		Analytics.AnalyticsService.events.Clear();
 		Console.SetOut(output);
 		Program.Start();
-		// Level finds the scene's PlatformsController when it is made: in a new program that is the first Gameplay.
-		Application.RegisterScene("Gameplay", () => { SceneBuilder.BuildGameplay(); Activator.CreateInstance(typeof(Level), true); });
 	}
 
 	/// <summary>A save file holding these prefs, one "type key value" a line.</summary>
