@@ -91,7 +91,6 @@ public static partial class SceneBuilder
 		popUpData.diffLbl = Label("lblPopUpDiff", popUp);
 		popUpData.recordObj = Label("lblPopUpRecord", popUp, "Record!").gameObject;
 		Button("bttnNextLevel", popUp, gui, "PlayNextUnlockedLevel", "Next level");
-		Button("bttnShare", popUp, popUp, "share", "Share");
 
 		quest.colorQuestPaneObj = Obj("colorQuestPane", gui);
 		quest.sprColor = Add<UISprite>(Obj("sprColor", quest.colorQuestPaneObj));

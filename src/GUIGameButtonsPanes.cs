@@ -28,5 +28,6 @@ public partial class GUIGameButtons {
 	
 	void showMenu () {
 		NGUITools.SetActive(menuButtonsPaneObj, true);
+		((ButtSoundEnabled)buttonSound.GetComponent(typeof(ButtSoundEnabled))).toogleIcon();
 	}
 }

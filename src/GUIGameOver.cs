@@ -85,6 +85,9 @@ public class GUIGameOver : MonoBehaviour {
 	
 	public void shareGameOverMail () {
 		Debug.Log ("mail");
+		// MemoryManager opens character 2 from "shared" at each start; unlockChar opens it for this session.
+		PlayerPrefs.SetInt ("shared", 1);
+		MemoryManager.instance.unlockChar (2);
 		Application.OpenURL("mailto:player@mail.example?subject=Email&body=from Unity");
 	}
 	

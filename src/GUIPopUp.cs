@@ -18,10 +18,4 @@ public class GUIPopUp : MonoBehaviour {
 		diffLbl.text = ((GameDiff) gameDiff).ToString ();
 		NGUITools.SetActive (recordObj, isRecord);
 	}
-	
-	//Share button: MemoryManager unlocks character 2 from "shared"
-	public void share () {
-		PlayerPrefs.SetInt ("shared", 1);
-		MemoryManager.instance.unlockChar (2);
-	}
 }

@@ -241,7 +241,9 @@ public class GuiTests
 		using (Play play = Start(Named)) {
 			AudioLevel audio = AudioLevel.instance;
 			PlayUntil(play, () => false, Plain, 50);
-			play.Run("click bttnPause", "frames 20", "click bttnSound", "frames 20");
+			play.Run("click bttnPause", "frames 20");
+			Assert.True(GameObject.Find("iconSound") != null && GameObject.Find("iconNoSound") == null);
+			play.Run("click bttnSound", "frames 20");
 			Assert.False(Configuration.soundEnabled);
 			Assert.Equal(0, PlayerPrefs.GetInt("Sfx"));
 			Assert.False(audio.sfxWind.isPlaying);

@@ -57,13 +57,17 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void SpanishChangesTheTextsAndTheFlagAndStaysAfterClosing()
+	public void SpanishChangesTheTextsAndTheFlagAndStaysAfterClosingAndAtTheNextStart()
 	{
+		string prefs;
 		using (Play play = new Play()) {
+			prefs = play.prefs;
 			play.Run("frames 5", "click buttLang", "frames 5", "click buttSp", "click buttBack", "frames 5");
 			Assert.Equal("sp", Localization.instance.currentLanguage);
 			Assert.Equal("Lang_sp_icon", Sprite("flag").spriteName);
-			Assert.Contains("Naranja fácil -", play.Run("click buttRank", "frames 15", "show"));
+		}
+		using (Play again = new Play(prefs)) {
+			Assert.Contains("Naranja fácil -", again.Run("frames 5", "click buttRank", "frames 15", "show"));
 		}
 	}
 
@@ -198,9 +202,11 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void AfterARunTheRankingShowsTheLevelsBestAndTheGameOverMailOpens()
+	public void AfterARunTheRankingShowsTheLevelsBestAndTheGameOverMailOpensAndUnlocksCharTwo()
 	{
+		string prefs;
 		using (Play play = Saved(Played)) {
+			prefs = play.prefs;
 			play.Run("frames 5", "click buttPlay", "frames 2", "click Level0", "click buttLvl0Easy", "frames 100", "click buttStart", "frames 100", "key LeftArrow on", "frames 500", "key LeftArrow off");
 			int points = Level.instance.getPoints();
 			Assert.True(points > 0);
@@ -208,6 +214,12 @@ public class MenuTests
 			string shown = play.Run("click bttnMenu", "frames 20", "click buttRank", "frames 15", "show");
 			Assert.Contains("Orange easy " + points + "\n", shown);
 			Assert.Contains("Spiral easy -", shown);
+			play.Run("click buttBack", "frames 20", "click buttChar", "frames 2");
+			Assert.False(((UISprite)GameObject.Find("buttChar2").transform.Find("lock").GetComponent(typeof(UISprite))).enabled);
+		}
+		using (Play again = new Play(prefs)) {
+			again.Run("frames 5", "click buttChar", "frames 2", "click buttChar2", "frames 2");
+			Assert.Equal(2, Configuration.currChar);
 		}
 	}
 

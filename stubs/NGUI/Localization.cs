@@ -1,4 +1,5 @@
-// Stand-in for NGUI: Localization, the component that loads a language's "key = value" text from Resources and looks keys up.
+// Stand-in for NGUI: Localization, the component that loads a language's "key = value" text from Resources and looks keys up;
+// the chosen language is kept in PlayerPrefs and comes back at the next start.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -27,6 +28,7 @@ public class Localization : MonoBehaviour
 		{
 			if (mLanguage == value) return;
 			mLanguage = value;
+			PlayerPrefs.SetString("Language", value);
 			mDictionary.Clear();
 			TextAsset asset = Resources.Load("Localization/" + value) as TextAsset;
 			if (asset == null) return;
@@ -48,7 +50,7 @@ public class Localization : MonoBehaviour
 		}
 		mInstance = this;
 		DontDestroyOnLoad(gameObject);
-		if (mLanguage == null) currentLanguage = startingLanguage;
+		if (mLanguage == null) currentLanguage = PlayerPrefs.GetString("Language", startingLanguage);
 	}
 
 	public void OnDestroy()
