@@ -43,9 +43,9 @@ public class PlayerController : MonoBehaviour
 			return;
 		}
 		Vector3 direction = accelerometter.getDirection();
-		// Tilt sets the wanted speed: 0 cruises, forward up to the top speed of the character, back down to minSpeed.
+		// Tilt sets the wanted speed: 0 cruises, forward up to the character's top speed above the cruise, back down to minSpeed.
 		float cruise = getCruiseSpeed();
-		float topSpeed = 12 + 3 * Configuration.speed;
+		float topSpeed = cruise + 3 + 3 * Configuration.speed;
 		float target = direction.z > 0 ? cruise + direction.z * (topSpeed - cruise) : cruise + direction.z / 0.8f * (cruise - minSpeed);
 		target += rush;
 		if (fireball)

@@ -154,6 +154,11 @@ public class GameplayTests
 			play.Run("key UpArrow on", "frames 100");
 			Assert.Equal(17, Speed(), 2);
 		}
+		using (Play play = Start(Hard + "int spe 1\n", "buttLvl0Hard")) {
+			Go(play);
+			play.Run("frames 10", "key UpArrow on", "frames 100");
+			Assert.True(Speed() > 20);
+		}
 	}
 
 	[Fact]
