@@ -64,6 +64,11 @@ public partial class GUIGameButtons : MonoBehaviour {
 	
 	/** game over */
 	public void showGameOverButtons() {
+		// The button routines still pending from Resume stop; a button they showed but had not
+		// recorded yet hides at once.
+		StopAllCoroutines();
+		if (rgtButtonOnScreen == NO_BUTTON) NGUITools.SetActive(buttonPause, false);
+		if (lftButtonOnScreen == NO_BUTTON) NGUITools.SetActive(buttonCam, false);
 		StartCoroutine(hideRgtButton());
 		showMenu ();
 		StartCoroutine(hideLftButton());

@@ -153,6 +153,12 @@ public class GuiTests
 			Assert.True(Timer() < timer - 0.5f);
 			Assert.True(GUIManager.guiColorQuest.colorQuestPaneObj.activeSelf);
 			Assert.Contains("button bttnPause", play.Run("show"));
+			play.Run("key LeftArrow on");
+			for (int i = 0; i < 500 && Me().y > -12; i++) play.Run("frames 1");
+			shown = play.Run("key LeftArrow off", "click bttnPause", "frames 30", "click buttResume", "frames 200", "show");
+			Assert.Contains("level state 3", shown);
+			Assert.Contains("button bttnMenu", shown);
+			Assert.Contains("button bttnRestart", shown);
 		}
 	}
 

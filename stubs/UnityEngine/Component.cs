@@ -40,6 +40,7 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
