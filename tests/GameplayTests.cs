@@ -282,6 +282,9 @@ public class GameplayTests
 			bool shielded = false;
 			for (int n = 0; n < 10 && !shielded; n++) {
 				Assert.True(Collect(play, 1, 40));
+				Meteoro meteor = Find<Meteoro>();
+				meteor.showMeteor();
+				meteor.transform.position = new Vector3(Me().x, meteor.transform.position.y, Me().z + 40);
 				float low = 0;
 				int i = 0;
 				for (; i < 500 && Item() == 1; i++) {
