@@ -83,7 +83,6 @@ public static partial class SceneBuilder
 		newRecord.scoreLbl = Label("lblRecordScore", newRecord.newRecordPaneObj);
 		newRecord.newRecordLblBackObj = Label("lblNewRecordBack", newRecord.newRecordPaneObj, "New record!").gameObject;
 		newRecord.newRecordLblFrontObj = Label("lblNewRecordFront", newRecord.newRecordPaneObj, "New record!").gameObject;
-		newRecord.cupParticleEmmiter = Add<ParticleEmitter>(Obj("cupParticles", newRecord.newRecordPaneObj));
 
 		GameObject popUp = Obj("popUp", gui);
 		GUIPopUp popUpData = Add<GUIPopUp>(popUp);
@@ -95,7 +94,6 @@ public static partial class SceneBuilder
 		quest.colorQuestPaneObj = Obj("colorQuestPane", gui);
 		quest.sprColor = Add<UISprite>(Obj("sprColor", quest.colorQuestPaneObj));
 		quest.sprTimer = Add<UIFilledSprite>(Obj("sprTimer", quest.colorQuestPaneObj));
-		quest.sprTimerWrong = Add<UIFilledSprite>(Obj("sprTimerWrong", quest.colorQuestPaneObj));
 		quest.timeOutLabel = Label("lblTimeOut", quest.colorQuestPaneObj, "Time out!").gameObject;
 		quest.comboPaneObj = Obj("comboPane", gui);
 		for (int i = 0; i < 6; i++) Add<UISprite>(Obj("sprMark" + i, quest.colorQuestPaneObj));
@@ -103,7 +101,6 @@ public static partial class SceneBuilder
 		quest.pointsLbl = Obj("questPoints", quest.comboPaneObj);
 		quest.pointsAchieveLabel = Label("lblPointsAchieve", quest.pointsLbl);
 		quest.comboMultiplierLabel = Label("lblComboMultiplier", quest.pointsLbl);
-		quest.comboEmmiter = Add<ParticleEmitter>(Obj("comboParticles", quest.comboPaneObj));
 
 		blood.bloodPaneObj = Obj("bloodPane", gui);
 		for (int i = 0; i < blood.numberOfBloods; i++) Add<UISprite>(Obj("blood_" + i, blood.bloodPaneObj));

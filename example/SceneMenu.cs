@@ -41,11 +41,9 @@ public static partial class SceneBuilder
 		Button("buttPlay", mainButtons.playButtContainer, ui, "showLevel", "Play");
 		mainButtons.rankButtContainer = Obj("RankButtons", mainPane, 300, -200);
 		Button("buttRank", mainButtons.rankButtContainer, ui, "showRank", "Ranking");
-		mainButtons.charButtContainer = Obj("CharButtons", mainPane, -300, -200);
-		Button("buttChar", mainButtons.charButtContainer, ui, "showCharSelection", "Characters");
+		Button("buttChar", Obj("CharButtons", mainPane, -300, -200), ui, "showCharSelection", "Characters");
 
 		manager.buttBack = Button("buttBack", ui, ui, "back", "Back");
-		manager.closeIndicator = MenuSprite("closeIndicator", manager.buttBack, "close").gameObject;
 		manager.menuIndicator = MenuSprite("menuIndicator", ui, "indicator_0").gameObject;
 		Add<HelperSprite>(manager.menuIndicator).spriteNames = new string[] { "indicator_0", "indicator_1" };
 		manager.musicMenu = Add<AudioSource>(Obj("MenuMusic", ui));
@@ -74,14 +72,9 @@ public static partial class SceneBuilder
 			Button("butt" + langs[i], lang.langMenuContainer, ui, setters[i], langs[i].ToLower());
 
 		rank.rankUI = Obj("RankPane", ui);
-		rank.rankTable = Obj("RankTable", rank.rankUI);
-		rank.rankingContainer = Obj("RankContainer", rank.rankTable);
+		rank.rankingContainer = Obj("RankContainer", Obj("RankTable", rank.rankUI));
 		rank.scrollController = Add<BoxCollider>(Obj("RankScroll", rank.rankUI));
 		rank.scrollController.enabled = false;
-		rank.rankRowPrefab = Prefab("RankRow");
-		Add<UILabel>(rank.rankRowPrefab);
-		rank.rankNoDataPrefab = Prefab("RankNoData");
-		Add<UILabel>(rank.rankNoDataPrefab);
 		rank.buttEasyOn = Button("buttEasyOn", rank.rankUI, ui, "showEasy", "Easy");
 		rank.buttEasyOff = Button("buttEasyOff", rank.rankUI, ui, "showEasy", "Easy");
 		rank.buttMedOn = Button("buttMedOn", rank.rankUI, ui, "showMedium", "Medium");
@@ -97,20 +90,19 @@ public static partial class SceneBuilder
 		rank.cam.autoscroll = true;
 
 		lvl.levelSelectionUI = Obj("LevelPane", ui);
-		lvl.lvlPane = Obj("LevelItems", lvl.levelSelectionUI);
-		lvl.lvlDark = MenuSprite("LevelDark", lvl.levelSelectionUI, "dark").gameObject;
+		GameObject items = Obj("LevelItems", lvl.levelSelectionUI);
 		string[] worlds = { "Orange", "Spiral", "Space", "Psycho" };
 		for (int i = 0; i < worlds.Length; i++) {
-			GameObject obj = Obj("Level" + i, lvl.lvlPane, -300 + 200 * i, -250);
+			GameObject obj = Obj("Level" + i, items, -300 + 200 * i, -250);
 			LevelItem item = Add<LevelItem>(obj);
 			item.levelId = i;
 			item.itemCollider = Add<BoxCollider>(obj);
 			item.cover = MenuSprite("cover", obj, "cover");
 			item.lockBack = MenuSprite("lockBack", obj, "lock_back");
 			item.alock = MenuSprite("alock", obj, "lock");
-			item.levelTitle = Label("LevelTitle" + i, obj, worlds[i]).gameObject;
+			Label("LevelTitle" + i, obj, worlds[i]);
 			item.buttons = Obj("Buttons", obj);
-			item.buttEasy = Button("buttLvl" + i + "Easy", item.buttons, obj, "startEasy", "Easy");
+			Button("buttLvl" + i + "Easy", item.buttons, obj, "startEasy", "Easy");
 			item.buttMedium = Button("buttLvl" + i + "Normal", item.buttons, obj, "startNormal", "Normal");
 			item.buttHard = Button("buttLvl" + i + "Hard", item.buttons, obj, "startHard", "Hard");
 			item.buttons.SetActive(false);

@@ -44,17 +44,12 @@ public class GUIScore : MonoBehaviour {
 		NGUITools.SetActive (itemPaneObj, true);
 		for (int i = 0; i < itemIcons.Length; i++)
 			NGUITools.SetActive (itemIcons[i], i == itemId - 1);
-		if (animate) {
-			itemPaneObj.transform.localScale = Vector3.zero;
-			TweenScale.Begin (itemPaneObj, 0.2f, Vector3.one);
-		}
+		itemPaneObj.transform.localScale = Vector3.zero;
+		TweenScale.Begin (itemPaneObj, 0.2f, Vector3.one);
 	}
 	
 	public void hideItem (bool animate) {
-		if (animate)
-			StartCoroutine (hideItemPane ());
-		else
-			NGUITools.SetActive (itemPaneObj, false);
+		StartCoroutine (hideItemPane ());
 	}
 	
 	IEnumerator hideItemPane () {

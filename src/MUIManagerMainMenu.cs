@@ -15,8 +15,6 @@ public partial class MUIManager
 		this.hideIndicator();
 		this.configButtons.show();
 		this.socialButtons.show();
-		NGUITools.SetActive(this.mainButtons.playButtContainer, true);
-		NGUITools.SetActive(this.mainButtons.rankButtContainer, true);
 		this.centerPane.showAll();
 	}
 

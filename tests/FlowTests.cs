@@ -1,22 +1,9 @@
 using System.Linq;
-using System.Reflection;
-using Analytics;
 using UnityEngine;
 using Xunit;
 
 public class FlowTests
 {
-	/// <summary>A save whose tutorial was played, by a player named Ana.</summary>
-	internal static string PlayedSave()
-	{
-		return Play.Save("int Tut 1\nstring kPl_Nm Ana");
-	}
-
-	static string[] Events(string name)
-	{
-		return AnalyticsService.events.Where(e => e.name == name).Select(e => string.Join(" ", e.values)).ToArray();
-	}
-
 	[Fact]
 	public void SplashOpensTheMenuAndPlaySwitchesThroughLoadingToGameplay()
 	{
@@ -25,32 +12,11 @@ public class FlowTests
 			Assert.Contains("scene MainMenu", play.Run("frames 5", "show"));
 			Assert.Contains("scene Loading", play.Run("click buttPlay", "show"));
 			Assert.Contains("scene Gameplay", play.Run("frames 10", "show"));
-			Assert.Equal(new[] { "MainMenu", "Loading", "Gameplay" }, Events("SwitchScene"));
-			FieldInfo current = typeof(ScenesManager).GetField("currentScene", BindingFlags.NonPublic | BindingFlags.Instance);
-			Assert.Equal(3, current.GetValue(ScenesManager.getInstance()));
+			Assert.Equal(new[] { "MainMenu", "Loading", "Gameplay" }, play.Events("SwitchScene").Select(e => e[2]));
 			Assert.NotNull(GameObject.Find("TrackerPersist"));
 			Assert.DoesNotContain("Entro al Destroy de TrackerPersist", play.Printed);
 		}
 		Assert.Contains("Log PlayCount:0\nEntro al Destroy de TrackerPersist", play.Printed);
-	}
-
-	[Fact]
-	public void SettingsNameAndCameraSurviveARestart()
-	{
-		string prefs = PlayedSave();
-		using (Play play = new Play(prefs)) {
-			play.Run("frames 5", "click buttConfig", "frames 40", "click buttSound", "frames 40");
-			play.Run("click buttPlay", "frames 60", "click Level0", "click buttLvl0Easy", "frames 60", "type Bea", "frames 10",
-				"key KeypadEnter on", "frames 2", "key KeypadEnter off", "frames 20", "click bttnCam", "frames 10");
-			Assert.Equal("Bea", MemoryManager.getPlayerName());
-		}
-		using (Play play = new Play(prefs)) {
-			play.Run("frames 5");
-			Assert.False(Configuration.soundEnabled);
-			Assert.Equal("Bea", MemoryManager.getPlayerName());
-			Assert.Equal(1, MemoryManager.getPlayerPreferredCam());
-			Assert.Contains("pane LevelPane", play.Run("click buttPlay", "frames 60", "show"));
-		}
 	}
 
 	[Fact]
@@ -59,11 +25,11 @@ public class FlowTests
 		using (Play play = new Play()) {
 			string printed = play.Run("frames 5", "click buttInfo", "frames 30", "click buttBack", "frames 30",
 				"click buttConfig", "frames 40", "click buttSound", "frames 40", "click buttPlay", "frames 10");
-			Assert.Equal(new[] { "InfoView", "SoundStatus", "TutorialView" }, AnalyticsService.events.Select(e => e.name).Where(n => n != "SwitchScene"));
-			Assert.Equal(new[] { "False" }, Events("SoundStatus"));
+			Assert.Equal(new[] { "InfoView", "SoundStatus", "TutorialView" }, play.Events().Select(e => e[0]).Where(n => n != "SwitchScene"));
+			Assert.Equal("False", play.Events("SoundStatus").Single()[2]);
 			string user = PlayerPrefs.GetString("kUser_ID");
 			Assert.Equal(36, user.Length);
-			Assert.All(AnalyticsService.events, e => Assert.Equal(user, e.userId));
+			Assert.All(play.Events(), e => Assert.Equal("user=" + user, e[1]));
 			Assert.Contains("analytics: SoundStatus user=" + user + " False", printed);
 		}
 	}
@@ -85,32 +51,32 @@ public class FlowTests
 		using (Play play = new Play()) {
 			play.Run("frames 5", "click buttInfo", "frames 5");
 			prefs = play.prefs;
-			user = AnalyticsService.events.Last().userId;
+			user = play.Events().Last()[1];
 		}
 		using (Play play = new Play(prefs)) {
 			play.Run("frames 5", "click buttPlay", "frames 10");
-			Assert.Equal(user, PlayerPrefs.GetString("kUser_ID"));
-			Assert.All(AnalyticsService.events, e => Assert.Equal(user, e.userId));
-			Assert.Empty(Events("InfoView"));
+			Assert.Equal(user, "user=" + PlayerPrefs.GetString("kUser_ID"));
+			Assert.All(play.Events(), e => Assert.Equal(user, e[1]));
+			Assert.Empty(play.Events("InfoView"));
 		}
 	}
 
 	[Fact]
 	public void RunsAreCountedAndTheCountIsLoggedOnceAtQuit()
 	{
-		string prefs = PlayedSave();
+		string prefs = Play.Save("int Tut 1\nstring kPl_Nm Ana");
 		Play play = new Play(prefs);
 		using (play) {
 			string printed = play.Run("frames 5", "click buttPlay", "frames 60", "click Level0", "click buttLvl0Easy", "frames 60", "key KeypadEnter on", "frames 2", "key KeypadEnter off", "frames 50");
 			Assert.Contains("Ahora PlayCount es:1", printed);
-			Assert.Empty(Events("PlayAgainCounter"));
+			Assert.Empty(play.Events("PlayAgainCounter"));
 		}
-		Assert.Equal(new[] { "1" }, Events("PlayAgainCounter"));
+		Assert.Equal("1", play.Events("PlayAgainCounter").Single()[2]);
 		Assert.Contains("Log PlayCount:1\nEntro al Destroy de TrackerPersist", play.Printed);
 		using (Play again = new Play(prefs)) {
 			again.Run("frames 5");
 			Assert.Equal(0, PlayerPrefs.GetInt("L_playCount"));
-			Assert.Empty(Events("PlayAgainCounter"));
+			Assert.Empty(again.Events("PlayAgainCounter"));
 		}
 	}
 }

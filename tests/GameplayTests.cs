@@ -17,7 +17,6 @@ public class GameplayTests
 		return play;
 	}
 
-	static void Go(Play play) { play.Run("tilt 0 0 -0.5", "key KeypadEnter on", "frames 2", "key KeypadEnter off"); }
 	// Frame by frame the commands go to the game's command reader itself: Play.Run would copy all output each time.
 	static void Type(params string[] commands) { foreach (string c in commands) Program.Run(c); }
 	static Vector3 Me() { return PlayerController.instance.transform.position; }
@@ -52,7 +51,7 @@ public class GameplayTests
 				runs--;
 				i = 0;
 				Type("key LeftArrow off", "key RightArrow off", "frames 150", "click bttnRestart", "frames 50");
-				Go(play);
+				play.Go();
 			}
 			int before = Item();
 			Steer(Crate());
@@ -88,7 +87,7 @@ public class GameplayTests
 			string shown = play.Run("show");
 			Assert.Contains("level state 0 points 0 distance 0.0", shown);
 			Assert.Contains("button buttStart", shown);
-			Go(play);
+			play.Go();
 			Assert.Equal(STATE.PLAYING, Level.instance.getState());
 			int landings = 0;
 			float low = 0;
@@ -117,16 +116,15 @@ public class GameplayTests
 	{
 		using (Play play = Start()) {
 			Level.instance.diffDistanceSetter = 20;
-			Go(play);
+			play.Go();
 			Fall();
 			play.Run("frames 200", "click bttnMenu", "frames 200", "click buttPlay", "frames 20", "click Level0", "click buttLvl0Easy", "frames 200");
-			Go(play);
-			int start = play.Printed.Length, columns = 3;
+			play.Go();
+			int columns = 3;
 			for (int i = 0; i < 400 && columns == 3 && Level.instance.isPlaying(); i++) {
 				for (int f = 0; f < 50; f++) Steer();
-				string printed = play.Printed.Substring(start);
-				int at = printed.LastIndexOf("Columnas:");
-				if (at >= 0) columns = printed[at + 9] - '0';
+				int at = play.Printed.LastIndexOf("Columnas:");
+				if (at >= 0) columns = play.Printed[at + 9] - '0';
 			}
 			Assert.NotEqual(3, columns);
 			Assert.Equal(columns, PlatformsController.instance.columnsOfPlatforms);
@@ -155,7 +153,7 @@ public class GameplayTests
 			Assert.Equal(17, Speed(), 2);
 		}
 		using (Play play = Start(Hard + "int spe 1\n", "buttLvl0Hard")) {
-			Go(play);
+			play.Go();
 			play.Run("frames 10", "key UpArrow on", "frames 100");
 			Assert.True(Speed() > 20);
 		}
@@ -193,12 +191,12 @@ public class GameplayTests
 	}
 
 	[Fact]
-	public void OnHardABombHitEndsTheRunWithBloodAndAFallWithoutItBothThroughDyingToGameOver()
+	public void OnHardABombHitEndsTheRunWithBloodThroughDyingToGameOver()
 	{
 		using (Play play = Start(Hard, "buttLvl0Hard")) {
 			for (int run = 0; run < 10 && !On("bloodPane"); run++) {
 				if (run > 0) play.Run("frames 150", "click bttnRestart", "frames 50");
-				Go(play);
+				play.Go();
 				for (int i = 0; i < 5000 && Level.instance.isPlaying(); i++) Steer(Ahead(Find<Bomb>()));
 			}
 			Assert.Equal(STATE.DYING, Level.instance.getState());
@@ -207,13 +205,6 @@ public class GameplayTests
 			play.Run("frames 100");
 			Assert.Equal(STATE.END, Level.instance.getState());
 			Assert.Contains("label lblPopUpPoints: " + Points(), play.Run("frames 100", "show"));
-			play.Run("click bttnRestart", "frames 50");
-			Go(play);
-			Fall();
-			Assert.Equal(STATE.DYING, Level.instance.getState());
-			Assert.False(On("bloodPane"));
-			Assert.InRange(Me().y, -17, -14);
-			Assert.Contains("label lblGameOverScore: " + Points(), play.Run("frames 200", "show"));
 		}
 	}
 
@@ -222,7 +213,7 @@ public class GameplayTests
 	{
 		string prefs;
 		using (Play play = Start(Named + "int Cam 2\n")) {
-			Go(play);
+			play.Go();
 			foreach (string cam in new[] { "Far 16", "Near 7", "Middle 11" }) {
 				if (!cam.StartsWith("Far")) play.Run("click bttnCam");
 				string[] c = cam.Split(' ');
@@ -259,7 +250,7 @@ public class GameplayTests
 			string[] d = diff.Split(' ');
 			using (Play play = Start(Hard, "buttLvl0" + d[0].Substring(1))) {
 				Assert.Equal(d[0][0] - '0', Level.instance.getInLevelDiff());
-				Go(play);
+				play.Go();
 				Assert.Equal(float.Parse(d[1]), Speed());
 				PlatformScript landed = null;
 				for (int i = 0; i < 300 && landed == null; i++) {

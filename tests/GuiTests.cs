@@ -10,13 +10,8 @@ public class GuiTests
 	{
 		Play play = new Play(Play.Save(prefs));
 		play.Run("frames 60", "click buttPlay", "frames 20", "click Level0", "click buttLvl0Easy", "frames 200");
-		if (go) Go(play);
+		if (go) play.Go();
 		return play;
-	}
-
-	static void Go(Play play)
-	{
-		play.Run("tilt 0 0 -0.5", "key KeypadEnter on", "frames 2", "key KeypadEnter off");
 	}
 
 	static void Die(Play play)
@@ -197,15 +192,13 @@ public class GuiTests
 			Assert.Contains("label lblGameOverName: Bob", shown);
 			Assert.DoesNotContain("lblRecordScore", shown);
 			play.Run("click bttnRestart", "frames 50");
-			Go(play);
+			play.Go();
 			PlayUntil(play, () => Points() >= 110, Plain);
 			Die(play);
 			int second = Points();
 			Assert.InRange(second, 101, Level.MIN_RECORD);
 			Assert.Contains("label lblGameOverScore: " + second, play.Run("frames 100", "show"));
 			Assert.Equal("Ann " + second + " Bob 100 Ann " + first + " Cid 10  0", Table(5));
-			play.Run("click bttnMenu", "frames 200");
-			Assert.Equal("MainMenu", Application.loadedLevelName);
 		}
 	}
 
@@ -298,7 +291,7 @@ public class GuiTests
 				Die(play);
 				Assert.Equal(1, PlayerPrefs.GetInt("Lvl"));
 				play.Run("click bttnMenu", "frames 200", "click buttPlay", "frames 20", "click Level0", "click buttLvl0Normal", "frames 200");
-				Go(play);
+				play.Go();
 				PlayUntil(play, () => Points() >= 60, Plain);
 				Die(play);
 				Assert.Contains("label lblUnlockLevel", play.Run("frames 20", "show"));

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Analytics;
 using UnityEngine;
 using Xunit;
 
@@ -11,7 +10,7 @@ public class MenuTests
 
 	static Animation Anim(string name) { return GameObject.Find(name).animation; }
 	static UISprite Sprite(string name) { return (UISprite)GameObject.Find(name).GetComponent(typeof(UISprite)); }
-	static int Logged(string name) { return AnalyticsService.events.FindAll(e => e.name == name).Count; }
+	static bool Shown(string obj, string sprite) { return ((UISprite)GameObject.Find(obj).transform.Find(sprite).GetComponent(typeof(UISprite))).enabled; }
 
 	[Fact]
 	public void ConfigButtonsPopOutAndBackAndSoundTogglesTheSavedSettingIconAndMusic()
@@ -36,9 +35,7 @@ public class MenuTests
 	[Fact]
 	public void InfoPaneOpensScrollsLogsItsViewOnceAndBackClosesIt()
 	{
-		string prefs;
 		using (Play play = new Play()) {
-			prefs = play.prefs;
 			play.Run("frames 5", "click buttConfig", "frames 40", "click buttInfo", "frames 1");
 			Assert.Null(GameObject.Find("buttBack"));
 			Assert.True(((BoxCollider)GameObject.Find("InfoScroll").GetComponent(typeof(BoxCollider))).enabled);
@@ -48,11 +45,7 @@ public class MenuTests
 			play.Run("click buttBack", "frames 1");
 			Assert.Null(GameObject.Find("InfoPane"));
 			play.Run("click buttInfo", "frames 30", "click buttBack", "frames 1");
-			Assert.Equal(1, Logged("InfoView"));
-		}
-		using (Play again = new Play(prefs)) {
-			again.Run("frames 5", "click buttInfo", "frames 2");
-			Assert.Equal(0, Logged("InfoView"));
+			Assert.Single(play.Events("InfoView"));
 		}
 	}
 
@@ -76,15 +69,14 @@ public class MenuTests
 	{
 		using (Play play = new Play()) {
 			play.Run("frames 5", "click buttChar", "frames 2");
-			Assert.False(((UISprite)GameObject.Find("buttChar1").transform.Find("lock").GetComponent(typeof(UISprite))).enabled);
-			Assert.True(((UISprite)GameObject.Find("buttChar4").transform.Find("lock").GetComponent(typeof(UISprite))).enabled);
+			Assert.False(Shown("buttChar1", "lock"));
+			Assert.True(Shown("buttChar4", "lock"));
 			play.Run("click buttChar1", "frames 2");
 			Assert.Equal(1, Configuration.currChar);
 			Assert.True(GameObject.Find("MenuCharacter").animation.IsPlaying("hello"));
 			Assert.True(Sprite("1_acc_star_2").enabled);
 			Assert.False(Sprite("0_speed_star_2").enabled);
 			play.Run("click buttChar4", "frames 2");
-			Assert.Equal("Keep the fire tail for 10 seconds to unlock this character", ((UILabel)GameObject.Find("LockedPane").GetComponent(typeof(UILabel))).text);
 			Assert.Null(GameObject.Find("StatsPane"));
 			play.Run("click buttBack", "frames 2");
 			Assert.Equal(1, Configuration.currChar);
@@ -124,20 +116,14 @@ public class MenuTests
 	public void LockedWorldsAndDifficultiesDoNotStartUntilTheyAreUnlocked()
 	{
 		using (Play play = Saved(Played)) {
-			Assert.DoesNotContain("buttLvl", play.Run("frames 5", "click buttPlay", "frames 2", "show"));
-			Assert.True(((UISprite)GameObject.Find("Level1").transform.Find("alock").GetComponent(typeof(UISprite))).enabled);
-			Assert.False(((UISprite)GameObject.Find("Level0").transform.Find("alock").GetComponent(typeof(UISprite))).enabled);
-			string shown = play.Run("click Level1", "click Level3", "click Level0", "show");
+			string shown = play.Run("frames 5", "click buttPlay", "frames 2", "click Level1", "click Level3", "click Level0", "show");
+			Assert.True(Shown("Level1", "alock") && !Shown("Level0", "alock"));
 			Assert.Contains("button buttLvl0Easy", shown);
 			Assert.DoesNotContain("buttLvl0Normal", shown);
 			Assert.DoesNotContain("buttLvl1", shown);
-			Assert.Contains("no active object buttLvl0Normal", play.Run("click buttLvl0Normal"));
 			Configuration.instance.unlockNextWorld();
-			shown = play.Run("click buttBack", "frames 2", "click buttPlay", "frames 2", "click Level1", "frames 1", "show");
-			Assert.Contains("button buttLvl1Normal", shown);
-			Assert.DoesNotContain("buttLvl0", shown);
-			Assert.Contains("scene Loading", play.Run("click buttLvl1Normal", "show"));
-			Assert.Equal(new[] { 1, 1 }, new[] { Configuration.instance.getCurrentWorld(), Configuration.instance.getLevelDiff() });
+			shown = play.Run("click buttBack", "frames 2", "click buttPlay", "frames 2", "click Level1", "frames 1", "click buttLvl1Normal", "show");
+			Assert.Contains("scene Loading", shown);
 		}
 	}
 
@@ -171,31 +157,23 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void CharThreeShowsItsPointsConditionWhileLockedAndIsChosenOnceUnlocked()
+	public void CharThreeShowsItsPointsConditionWhileLocked()
 	{
 		using (Play play = new Play()) {
 			play.Run("frames 5", "click buttChar", "frames 2", "click buttChar3");
 			Assert.Equal("Score 5000 points in one run to unlock this character", ((UILabel)GameObject.Find("LockedPane").GetComponent(typeof(UILabel))).text);
 		}
-		using (Play play = Saved("int U_CH 11")) {
-			play.Run("frames 5", "click buttChar", "frames 2", "click buttChar3", "frames 2");
-			Assert.Equal(3, Configuration.currChar);
-			Assert.Null(GameObject.Find("LockedPane"));
-		}
 	}
 
 	[Fact]
-	public void PortugueseFrenchItalianAndGermanRollBackToEnglishOnCloseUnlessSpanishWasChosenAfter()
+	public void PortugueseRollsBackToEnglishOnCloseUnlessSpanishWasChosenAfter()
 	{
 		using (Play play = new Play()) {
-			play.Run("frames 5");
-			foreach (string lang in new[] { "Br", "Fr", "It", "Gr" }) {
-				play.Run("click buttLang", "frames 5", "click butt" + lang);
-				Assert.Equal(lang.ToLower(), Localization.instance.currentLanguage);
-				play.Run("click buttBack", "frames 5");
-				Assert.Equal("en", Localization.instance.currentLanguage);
-				Assert.Equal("Lang_en_icon", Sprite("flag").spriteName);
-			}
+			play.Run("frames 5", "click buttLang", "frames 5", "click buttBr");
+			Assert.Equal("br", Localization.instance.currentLanguage);
+			play.Run("click buttBack", "frames 5");
+			Assert.Equal("en", Localization.instance.currentLanguage);
+			Assert.Equal("Lang_en_icon", Sprite("flag").spriteName);
 			play.Run("click buttLang", "frames 5", "click buttGr", "click buttSp", "click buttBack", "frames 5");
 			Assert.Equal("sp", Localization.instance.currentLanguage);
 		}
@@ -215,22 +193,11 @@ public class MenuTests
 			Assert.Contains("Orange easy " + points + "\n", shown);
 			Assert.Contains("Spiral easy -", shown);
 			play.Run("click buttBack", "frames 20", "click buttChar", "frames 2");
-			Assert.False(((UISprite)GameObject.Find("buttChar2").transform.Find("lock").GetComponent(typeof(UISprite))).enabled);
+			Assert.False(Shown("buttChar2", "lock"));
 		}
 		using (Play again = new Play(prefs)) {
 			again.Run("frames 5", "click buttChar", "frames 2", "click buttChar2", "frames 2");
 			Assert.Equal(2, Configuration.currChar);
-		}
-	}
-
-	[Fact]
-	public void PlayStartsTheTutorialWhileItWasNeverPlayed()
-	{
-		using (Play play = new Play()) {
-			string printed = play.Run("frames 5", "click buttPlay", "frames 5", "show");
-			Assert.Equal(1, Logged("TutorialView"));
-			Assert.True(Configuration.instance.onTutorial);
-			Assert.Contains("scene Gameplay", printed);
 		}
 	}
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -26,7 +28,6 @@ public sealed class Play : IDisposable
 		Input.acceleration = Vector3.zero;
 		typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(0));
 		TutorialManager.tutoPaused = TutorialManager.acelerated = TutorialManager.breaked = false;
-		Analytics.AnalyticsService.events.Clear();
 		Console.SetOut(output);
 		Program.Start();
 	}
@@ -47,7 +48,16 @@ public sealed class Play : IDisposable
 		return output.GetStringBuilder().ToString(start, output.GetStringBuilder().Length - start);
 	}
 
+	/// <summary>Holds the device upright and presses Enter: the run starts at its cruise speed.</summary>
+	public void Go() { Run("tilt 0 0 -0.5", "key KeypadEnter on", "frames 2", "key KeypadEnter off"); }
+
 	public string Printed { get { return output.ToString(); } }
+
+	/// <summary>The analytics events printed so far (of this name, if one is given), each as its name, "user=ID" and its values.</summary>
+	public List<string[]> Events(string name = null)
+	{
+		return Printed.Split('\n').Where(l => l.StartsWith("analytics: ")).Select(l => l.Substring(11).Split(' ')).Where(e => name == null || e[0] == name).ToList();
+	}
 
 	public void Dispose()
 	{

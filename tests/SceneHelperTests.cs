@@ -29,7 +29,7 @@ public class SceneHelperTests
 			Assert.Equal(2, Turn(bgRight, T("MenuBackground").right), 1);
 			Assert.Equal(0, T("MenuBackground").right.z, 3);
 			Assert.Equal(9, Turn(sparkles, T("CharParticles").forward), 1);
-			Assert.Equal(scroll + 0.014f, Mat("backgroundConeBack").mainTextureOffset.y, 4);
+			Assert.Equal((scroll + 0.014f) % 1, Mat("backgroundConeBack").mainTextureOffset.y, 4);
 			Assert.Equal(Mat("backgroundConeBack").mainTextureOffset, Mat("backgroundConeFront").mainTextureOffset);
 			Vector3 toCam = (Camera.main.transform.position - T("Title").position).normalized;
 			Assert.True(Vector3.Dot(T("Title").forward, toCam) > 0.999f);
@@ -87,7 +87,8 @@ public class SceneHelperTests
 			Assert.Equal("txtr_CF_blue", Mat("backgroundConeFront").mainTexture.name);
 			Assert.Equal("txtr_CB_blue", Mat("backgroundConeBack").mainTexture.name);
 			Assert.Equal("txtr_CH_blue", Mat("backgroundConeHole").mainTexture.name);
-			play.Run("tilt 0 0 -0.5", "key KeypadEnter on", "frames 2", "key KeypadEnter off", "frames 150");
+			play.Go();
+			play.Run("frames 150");
 			float distance = Level.instance.getDistance();
 			Assert.True(distance > 1);
 			Assert.Equal(distance / 35 % 10, Mat("backgroundConeFront").mainTextureOffset.x, 2);

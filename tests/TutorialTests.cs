@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Analytics;
 using UnityEngine;
 using Xunit;
 
@@ -81,13 +80,13 @@ public class TutorialTests
 			Assert.Contains(tips, t => t.StartsWith("Well done!"));
 			Assert.Equal(new[] { "Great combo!", "Tutorial completed! Now play for real." }, tips.Skip(tips.Count - 2));
 			Assert.Contains("scene MainMenu", play.Run("frames 5", "show"));
-			Assert.Equal(new[] { "Loading", "MainMenu" }, AnalyticsService.events.Where(e => e.name == "SwitchScene").Skip(3).Select(e => (string)e.values[0]));
+			Assert.Equal(new[] { "Loading", "MainMenu" }, play.Events("SwitchScene").Skip(3).Select(e => e[2]));
 			Assert.True(MemoryManager.getTutorialPlayed());
 			Assert.False(Configuration.instance.onTutorial);
 		}
 		using (Play play = new Play(prefs)) {
 			Assert.Contains("pane LevelPane", play.Run("frames 5", "click buttPlay", "frames 60", "show"));
-			Assert.DoesNotContain(AnalyticsService.events, e => e.name == "TutorialView");
+			Assert.Empty(play.Events("TutorialView"));
 		}
 	}
 
@@ -117,7 +116,7 @@ public class TutorialTests
 			Assert.StartsWith(Welcome, Tip());
 			play.Run("click TutoOkButton", "frames 80");
 			Assert.StartsWith(Speed, Tip());
-			Assert.DoesNotContain(AnalyticsService.events, e => e.name == "Score");
+			Assert.Empty(play.Events("Score"));
 			play.Run("click TutoOkButton");
 		}
 	}

@@ -1,5 +1,4 @@
-// Stand-in for the analytics service: receives each event the game reports, prints it and keeps it.
-using System.Collections.Generic;
+// Stand-in for the analytics service: receives each event the game reports and prints it.
 
 namespace Analytics
 {
@@ -17,12 +16,9 @@ namespace Analytics
 
 	public static class AnalyticsService
 	{
-		public static readonly List<AnalyticsEvent> events = new List<AnalyticsEvent>();
-
 		public static void Send(string userId, string eventName, params object[] values)
 		{
 			AnalyticsEvent e = new AnalyticsEvent { userId = userId, name = eventName, values = values ?? new object[0] };
-			events.Add(e);
 			System.Console.WriteLine("analytics: " + e);
 		}
 	}
