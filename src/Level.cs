@@ -26,9 +26,6 @@ public class Level {
 	
 	
 	
-	private PlatformsController platformsController;
-	
-	
 	[System.NonSerialized]
 	public static bool singleColumn;
 	
@@ -44,7 +41,6 @@ public class Level {
 	/// </summary>
 	private Level () {
 		instance = this;
-		platformsController = (PlatformsController) UnityEngine.Object.FindObjectOfType(typeof(PlatformsController));
 	}
 	
 	public virtual void restartLevel(){

@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return held.Contains("key " + key); }
 
 		public static void SetButton(string buttonName, bool down) { Set("button " + buttonName, down); }
-		public static bool GetButtonDown(string buttonName) { return At(downFrame, "button " + buttonName); }
+		public static bool GetButtonDown(string buttonName) { return Pressed("button " + buttonName); }
 
 		// A press made between frames shows in the next frame's Down.
 		static void Set(string id, bool down)
@@ -27,10 +27,10 @@ namespace UnityEngine
 			if (down) downFrame[id] = Time.frameCount + 1;
 		}
 
-		static bool At(Dictionary<string, int> frames, string id)
+		static bool Pressed(string id)
 		{
 			int f;
-			return frames.TryGetValue(id, out f) && f == Time.frameCount;
+			return downFrame.TryGetValue(id, out f) && f == Time.frameCount;
 		}
 	}
 
