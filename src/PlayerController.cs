@@ -66,7 +66,7 @@ public class PlayerController : MonoBehaviour
 			}
 		}
 		braking = brake;
-		velocity.x = direction.x * (5 + 3 * Configuration.handling);
+		velocity.x = direction.x * (14 + 3 * Configuration.handling);
 		velocity.z = speed;
 		if (fireball)
 		{

@@ -115,7 +115,7 @@ public class GameplayTests
 	public void ASecondRunInOneProgramLaysItsRandomColumnsOnItsOwnPlatforms()
 	{
 		using (Play play = Start()) {
-			Level.instance.diffDistanceSetter = 20;
+			Level.instance.diffDistanceSetter = 15;
 			play.Go();
 			Fall();
 			play.Run("frames 200", "click bttnMenu", "frames 200", "click buttPlay", "frames 20", "click Level0", "click buttLvl0Easy", "frames 200");
@@ -140,9 +140,9 @@ public class GameplayTests
 			Assert.Equal(9, Speed());
 			float x = Me().x;
 			play.Run("tilt 0 -0.5 -0.5", "frames 10");
-			Assert.Equal(x + 1.04f, Me().x, 2);
+			Assert.Equal(x + 2.21f, Me().x, 2);
 			play.Run("tilt 0 0 -0.5", "key LeftArrow on", "frames 10", "key LeftArrow off");
-			Assert.Equal(x - 0.56f, Me().x, 2);
+			Assert.Equal(x - 1.19f, Me().x, 2);
 			play.Run("tilt 0 0 -0.75", "frames 50");
 			Assert.Equal(13, Speed(), 2);
 			play.Run("tilt 0 0 -0.5", "key DownArrow on", "frames 10");

@@ -19,7 +19,7 @@ static class Steering
 			float disc = vy * vy + 56 * (me.y - pos.y);
 			if (pos.y < -0.5f || pos.z < me.z - 3 || disc < 0) continue;
 			float t = (vy + (float)Math.Sqrt(disc)) / 28, ez = pos.z - me.z - speed * t, ex = pos.x - me.x;
-			if (t < 0.05f || Math.Abs(ez) > 2 * t * t + 3 || Math.Abs(ex) > 8 * t + 3) continue;
+			if (t < 0.05f || Math.Abs(ez) > 2 * t * t + 3 || Math.Abs(ex) > 17 * t + 3) continue;
 			found.Add((p, ex, ez));
 		}
 		return found;

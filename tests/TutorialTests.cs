@@ -36,9 +36,9 @@ public class TutorialTests
 	/// <summary>Right, left and right again: three side touches, then the acceleration tip is confirmed.</summary>
 	static void ToSpeed(Play play)
 	{
-		Swing(play, "RightArrow", 60);
-		Swing(play, "LeftArrow", 120);
-		Swing(play, "RightArrow", 120);
+		Swing(play, "RightArrow", 28);
+		Swing(play, "LeftArrow", 56);
+		Swing(play, "RightArrow", 56);
 		play.Run("frames 210");
 		Assert.StartsWith(Speed, Tip());
 		play.Run("click TutoOkButton");
@@ -94,10 +94,10 @@ public class TutorialTests
 	public void SidesStepAdvancesOnTheThirdSideTouchOnly()
 	{
 		using (Play play = ToSides()) {
-			Swing(play, "RightArrow", 60);
-			Swing(play, "LeftArrow", 120);
+			Swing(play, "RightArrow", 28);
+			Swing(play, "LeftArrow", 56);
 			Assert.DoesNotContain("TutoLabel", play.Run("frames 300", "show"));
-			Swing(play, "RightArrow", 80);
+			Swing(play, "RightArrow", 38);
 			Assert.Contains("label TutoLabel: Good!", play.Run("frames 5", "show"));
 		}
 	}
