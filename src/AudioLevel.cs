@@ -121,7 +121,7 @@ public class AudioLevel : MonoBehaviour
 		{
 			sfxWrong.Play();
 			Debug.Log("Compases:" + jumpCompases);
-			numberOfCompassesToJump = jumpCompases;
+			numberOfCompassesToJump += jumpCompases;
 		}
 	}
 	public virtual void  playTimeOut ()

@@ -84,12 +84,13 @@ public class BackgroundUpdate : MonoBehaviour
 			distanceValue = 1;
 		}
 		currentSpeedTimer = currentSpeedTimer + Time.deltaTime;
-		float iTargetScale = 0f;
+		int iTargetScale = 0;
 		float playerSpeed = PlayerController.instance.getSpeed();
 		if (playerSpeed > 0)
 		{
-			// The target scale is speed / 6.5, capped at 9. For example, speed 13 gives 2.
-			iTargetScale = playerSpeed / 6.5f;
+			// The target scale is speed / 6.5 rounded down, capped at 9. For example, speed 13 gives 2
+			// and speed 9 gives 1.
+			iTargetScale = (int)(playerSpeed / 6.5f);
 			if (iTargetScale > 9)
 			{
 				iTargetScale = 9;

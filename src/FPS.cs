@@ -37,9 +37,9 @@ public class FPS : MonoBehaviour
     public void Update ()
     {
         this.timeleft -= Time.deltaTime;
-        // timeScale / deltaTime is the per-frame rate. When timeScale is 0, the frame adds 0 to
-        // the average.
-        this.accum += Time.timeScale / Time.deltaTime;
+        // timeScale / deltaTime is the per-frame rate. When timeScale is 0, deltaTime is 0 too and
+        // the frame adds 0 to the average.
+        this.accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
         ++this.frames;
 
         // Interval ended - update GUI text and start new interval

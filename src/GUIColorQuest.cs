@@ -85,6 +85,7 @@ public class GUIColorQuest : MonoBehaviour
 			// Marks are looked up by name, "sprMark0" to "sprMark5". If any of them is missing
 			// from the scene, GetComponent is called on null and the coroutine throws.
 			UIWidget sprMark = (UIWidget) GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("sprMark", (object) Boo.Lang.Runtime.RuntimeServices.op_Addition("", (object) i))).GetComponent(typeof(UIWidget));
+			__switch6 = Boo.Lang.Runtime.RuntimeServices.op_Addition("", (object) i);
 			switch(__switch6)
 			{
 				case "0":
@@ -131,7 +132,7 @@ public class GUIColorQuest : MonoBehaviour
 			this.pointsAchieveLabel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("", (object) (totalPoints - (points - (points / 20) * t)));
 			yield return new WaitForSeconds(0.05f);
 		}
-		this.pointsAchieveLabel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("", (object) (totalPoints - points));
+		this.pointsAchieveLabel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("", (object) totalPoints);
             
 		yield return new WaitForSeconds(0.2f);
 		this.comboMultiplierLabel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("x", (object) combo);

@@ -44,9 +44,9 @@ public class GUIGameOver : MonoBehaviour {
 		if (increment) {
 			if (incPoints < totalPoints) {
 				// Adds a share that fills totalPoints over FINAL_COUNTER_TIME seconds. For
-				// example, 1000 points over 2 s gives 500 per second. The value is clamped on the
-				// next frame.
-				incPoints += totalPoints / AudioLevel.FINAL_COUNTER_TIME * Time.deltaTime;
+				// example, 1000 points over 2 s gives 500 per second. The value stops at
+				// totalPoints.
+				incPoints = Mathf.Min(incPoints + totalPoints / AudioLevel.FINAL_COUNTER_TIME * Time.deltaTime, totalPoints);
 			}
 			else {
 				incPoints = totalPoints;

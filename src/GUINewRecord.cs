@@ -37,9 +37,9 @@ public class GUINewRecord : MonoBehaviour {
 		}
 		if (increment) {
 			if(incPoints < totalPoints)
-				incPoints +=  totalPoints/AudioLevel.FINAL_COUNTER_TIME * Time.deltaTime;
+				incPoints = Mathf.Min(incPoints + totalPoints/AudioLevel.FINAL_COUNTER_TIME * Time.deltaTime, totalPoints);
 			else{
-				// Clamps the overshoot so the label ends exactly on the total. The record labels
+				// The count stops at the total, so the label ends exactly on it. The record labels
 				// appear only then.
 				incPoints = totalPoints;
 				increment = false;

@@ -29,6 +29,7 @@ public class HelperSprite : MonoBehaviour
         this.numOfFrames = this.spriteNames.Length;
         this.currFrame = -1;
         this.nextFrame();
+        this.frameTime = 0;
     }
 
     public void Update()

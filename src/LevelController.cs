@@ -205,7 +205,7 @@ public class LevelController : MonoBehaviour
 	private void  updateIdle ()
 	{
 		LevelController self_ = this;
-		if (player.isGrounded() && Input.GetKey(KeyCode.KeypadEnter))
+		if (player.isGrounded() && (Input.GetKey(KeyCode.KeypadEnter) || Input.GetKey(KeyCode.Return)))
 		{
 			self_.setStatePlaying();
 		}

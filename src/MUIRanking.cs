@@ -85,8 +85,7 @@ public class MUIRanking : MonoBehaviour
 		foreach(Transform row in rankingContainer.transform) Destroy(row.gameObject);
 		for(int i = start; i < count + start; i++)
 		{
-			GameObject lvlHolder = new GameObject();
-			NGUITools.AddChild(rankingContainer, lvlHolder);
+			GameObject lvlHolder = NGUITools.AddChild(rankingContainer);
 			lvlHolder.transform.localScale = new Vector3(1, 1, 1);
 			lvlHolder.transform.localPosition = new Vector3(0, 0, 0);
 			lvlHolder.transform.localRotation = Quaternion.identity;

@@ -207,9 +207,9 @@ public class MemoryManager {
 	
 	public static void logCharacterSelected(){
 		int ch = PlayerPrefs.GetInt(keyLogCharacterChanged, -1);
-		// Only positive ids are sent. Resetting the key to -1 keeps each selection from being
+		// -1 means nothing to send. Resetting the key to -1 keeps each selection from being
 		// reported twice.
-		if( ch > 0){
+		if( ch >= 0){
 			Tracker.instance.LogCharacter( ch );
 			PlayerPrefs.SetInt(keyLogCharacterChanged, -1);
 		}

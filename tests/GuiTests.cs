@@ -118,7 +118,10 @@ public class GuiTests
 			Assert.InRange(gui.sprTimer.fillAmount, 0.5f, 0.95f);
 			WinQuest(play);
 			Assert.InRange(Points() - before - left, 0, 5);
+			int total = Points();
 			PlayUntil(play, () => false, Plain, 135);
+			for (int i = 0; i < 6; i++) Assert.Equal(ColorManager.getColor(i), ((UIWidget)gui.colorQuestPaneObj.transform.Find("sprMark" + i).GetComponent(typeof(UIWidget))).color);
+			Assert.InRange(int.Parse(gui.pointsAchieveLabel.text), total, Points());
 			Assert.False(gui.colorQuestPaneObj.activeSelf);
 			Assert.True(gui.comboPaneObj.activeSelf);
 			Assert.Equal("x1", gui.comboMultiplierLabel.text);
@@ -154,6 +157,14 @@ public class GuiTests
 			Assert.Contains("level state 3", shown);
 			Assert.Contains("button bttnMenu", shown);
 			Assert.Contains("button bttnRestart", shown);
+		}
+		// A death while paused, as a death zone reports it, still ends in game over with its buttons.
+		using (Play play = Start(Named)) {
+			play.Run("frames 100", "click bttnPause", "frames 30");
+			LevelController.instance.setStateDying(0);
+			string shown = play.Run("frames 200", "show");
+			Assert.Contains("level state 3", shown);
+			Assert.Contains("button bttnMenu", shown);
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -93,6 +94,7 @@ public class MenuTests
 			Assert.Contains("label New Game Object: Psycho easy -", easy);
 			string medium = play.Run("click buttMedOff", "frames 15", "show");
 			Assert.Equal(4, medium.Split("label New Game Object: ").Length - 1);
+			Assert.Equal(4, GameObject.Find("RankContainer").transform.Cast<Transform>().Count());
 			Assert.Contains("Orange medium -", medium);
 			Assert.Contains("button buttMedOn", medium);
 			Assert.DoesNotContain("easy", medium);

@@ -26,6 +26,7 @@ public sealed class Play : IDisposable
 		foreach (Type type in new[] { typeof(Tracker), typeof(MemoryManager), typeof(Configuration), typeof(ScenesManager), typeof(SocialManager), typeof(Level) })
 			Activator.CreateInstance(type, true);
 		Input.acceleration = Vector3.zero;
+		foreach (KeyCode key in Enum.GetValues(typeof(KeyCode))) Input.SetKey(key, false);
 		typeof(UnityEngine.Random).GetField("rng", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Random(0));
 		TutorialManager.tutoPaused = TutorialManager.acelerated = TutorialManager.breaked = false;
 		Console.SetOut(output);
@@ -48,8 +49,8 @@ public sealed class Play : IDisposable
 		return output.GetStringBuilder().ToString(start, output.GetStringBuilder().Length - start);
 	}
 
-	/// <summary>Holds the device upright and presses Enter: the run starts at its cruise speed.</summary>
-	public void Go() { Run("tilt 0 0 -0.5", "key KeypadEnter on", "frames 2", "key KeypadEnter off"); }
+	/// <summary>Holds the device upright and presses the main Enter key: the run starts at its cruise speed.</summary>
+	public void Go() { Run("tilt 0 0 -0.5", "key Return on", "frames 2", "key Return off"); }
 
 	public string Printed { get { return output.ToString(); } }
 

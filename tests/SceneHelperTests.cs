@@ -36,7 +36,7 @@ public class SceneHelperTests
 			play.Run("click buttInfo", "frames 1");
 			UISprite indicator = (UISprite)GameObject.Find("menuIndicator").GetComponent(typeof(UISprite));
 			string first = indicator.spriteName;
-			play.Run("frames 55");
+			play.Run("frames 30");
 			Assert.NotEqual(first, indicator.spriteName);
 			play.Run("frames 25");
 			Assert.Equal(first, indicator.spriteName);
@@ -100,6 +100,9 @@ public class SceneHelperTests
 			Vector3 side = box.forward;
 			play.Run("frames 10");
 			Assert.Equal(18, Turn(side, box.forward), 1);
+			// Cruising at 9, the background keeps scale 1 and does not swing between 1 and 2.
+			BackgroundUpdate background = (BackgroundUpdate)UnityEngine.Object.FindObjectOfType(typeof(BackgroundUpdate));
+			for (int i = 0; i < 150; i++) { play.Run("frames 1"); Assert.Equal(1, background.fixedScale); }
 		}
 	}
 }

@@ -26,13 +26,12 @@ public static class NGUITools
 		return mSource;
 	}
 
-	public static GameObject AddChild(GameObject parent, GameObject child)
+	/// <summary>A new empty object under parent, on its layer.</summary>
+	public static GameObject AddChild(GameObject parent)
 	{
-		if (child != null && parent != null)
-		{
-			child.transform.parent = parent.transform;
-			child.layer = parent.layer;
-		}
+		GameObject child = new GameObject();
+		child.transform.parent = parent.transform;
+		child.layer = parent.layer;
 		return child;
 	}
 

@@ -41,6 +41,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
+		None = 0, Return = 13, KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
 	}
 }
