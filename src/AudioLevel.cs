@@ -44,7 +44,6 @@ public class AudioLevel : MonoBehaviour
 	}
 	public virtual void  Update ()
 	{
-		AudioLevel self_ = this;
 		if (onTimer)
 		{
 			// While paused or on fireball, the timing sound is stopped once and its position is
@@ -66,7 +65,7 @@ public class AudioLevel : MonoBehaviour
 				{
 					onPause = false;
 					sfxTimming.time = timerTime;
-					self_.PlaySound(sfxTimming);
+					PlaySound(sfxTimming);
 				}
 				else
 				{
@@ -106,13 +105,11 @@ public class AudioLevel : MonoBehaviour
 	}
 	public virtual void  playWind ()
 	{
-		AudioLevel self_ = this;
-		self_.PlaySound(sfxWind);
+		PlaySound(sfxWind);
 	}
 	public virtual void  playCoincidence ()
 	{
-		AudioLevel self_ = this;
-		self_.PlaySound(sfxCoincidence);
+		PlaySound(sfxCoincidence);
 	}
 	public virtual void  playWrong (int jumpCompases)
 	{
@@ -126,26 +123,23 @@ public class AudioLevel : MonoBehaviour
 	}
 	public virtual void  playTimeOut ()
 	{
-		AudioLevel self_ = this;
 		timerTime = 0;
-		self_.PlaySound(sfxTimeOut);
+		PlaySound(sfxTimeOut);
 	}
 	public virtual void  playShowTimer ()
 	{
-		AudioLevel self_ = this;
 		timerTime = 0;
-		self_.PlaySound(sfxPreTimer);
+		PlaySound(sfxPreTimer);
 	}
 	public virtual void  playTimmer ()
 	{
-		AudioLevel self_ = this;
 		timerFixedPitch = 1;
 		sfxTimming.time = 0;
 		sfxTimming.pitch = 1;
 		onTimer = true;
 		compassTimer = 0;
 		numberOfCompassesToJump = 0;
-		self_.PlaySound(sfxTimming);
+		PlaySound(sfxTimming);
 	}
 	public virtual void  stopTimmer ()
 	{
@@ -170,25 +164,22 @@ public class AudioLevel : MonoBehaviour
 	}
 	public virtual void  playGameOver ()
 	{
-		AudioLevel self_ = this;
-		self_.PlaySound(sfxGameOver);
+		PlaySound(sfxGameOver);
 	}
 	public virtual void  playFinalCounter (bool record)
 	{
-		AudioLevel self_ = this;
 		if (record)
 		{
-			self_.PlaySound(sfxCounterRecord);
+			PlaySound(sfxCounterRecord);
 		}
 		else
 		{
-			self_.PlaySound(sfxCounterNormal);
+			PlaySound(sfxCounterNormal);
 		}
 	}
 	public virtual void  playNewRecord ()
 	{
-		AudioLevel self_ = this;
-		self_.PlaySound(sfxNewRecord);
+		PlaySound(sfxNewRecord);
 	}
 	public virtual void  SoundsGoOn ()
 	{

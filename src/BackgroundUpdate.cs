@@ -68,14 +68,13 @@ public class BackgroundUpdate : MonoBehaviour
 	}
 	public virtual void  LateUpdate ()
 	{
-		BackgroundUpdate self_ = this;
 		if (Level.instance.isPaused())
 		{
 			return;
 		}
 		if (restart)
 		{
-			self_.restartParams();
+			restartParams();
 		}
 		float distanceValue = Level.instance.getDistance();
 		// Distance is floored at 1 before it drives the offsets.
@@ -129,7 +128,7 @@ public class BackgroundUpdate : MonoBehaviour
 		// the gap each call.
 		if (currScale != fixedScale)
 		{
-			self_.rescaleTextures();
+			rescaleTextures();
 		}
 	}
 	public static void  restartBackgroud ()
@@ -140,11 +139,10 @@ public class BackgroundUpdate : MonoBehaviour
 	}
 	private void  restartParams ()
 	{
-		BackgroundUpdate self_ = this;
 		fixedScale = 0;
 		currScale = 0;
 		restart = false;
-		self_.rescaleTextures();
+		rescaleTextures();
 	}
 	private void  rescaleTextures ()
 	{

@@ -28,7 +28,6 @@ public class ItemsController : MonoBehaviour
 	}
 	public virtual void  Update ()
 	{
-		ItemsController self_ = this;
 		// Item timers only run while playing, so a pause freezes them.
 		if (currentItem != NO_ITEM && Level.instance.isPlaying())
 		{
@@ -49,25 +48,23 @@ public class ItemsController : MonoBehaviour
 			{
 				// deactiveItem clears currentItem before its first yield, so this starts only once
 				// per expiry.
-				StartCoroutine(self_.deactiveItem(true));
+				StartCoroutine(deactiveItem(true));
 			}
 		}
 	}
 	public virtual void  restartItems ()
 	{
-		ItemsController self_ = this;
 		bubble.hideBubble();
 		fire.hideFire();
 		moon.hideMoon();
-		StartCoroutine(self_.deactiveItem(true));
+		StartCoroutine(deactiveItem(true));
 	}
 	public virtual void  collectCreate ()
 	{
-		ItemsController self_ = this;
 		if (isSomeItemEnabled())
 		{
 			// The old item ends without hiding the indicator, since showItem below replaces it.
-			StartCoroutine(self_.deactiveItem(false));
+			StartCoroutine(deactiveItem(false));
 		}
 		// The integer upper bound is exclusive, giving 1, 2 or 3.
 		currentItem = Random.Range(1, 4);
@@ -139,8 +136,7 @@ public class ItemsController : MonoBehaviour
 	}
 	public virtual void  fireOff ()
 	{
-		ItemsController self_ = this;
-		StartCoroutine(self_.deactiveItem(true));
+		StartCoroutine(deactiveItem(true));
 	}
 	public virtual void  Main (){}
 }

@@ -44,22 +44,20 @@ public class LevelController : MonoBehaviour
 	}
 	public virtual void  Start ()
 	{
-		LevelController self_ = this;
 		player = PlayerController.instance;
 		if (Configuration.instance.onTutorial)
 		{
-			self_.setStateTutorial();
+			setStateTutorial();
 		}
 		else
 		{
-			self_.setStateIdle();
+			setStateIdle();
 			// Purple is checked during play only if it was still locked when the level started.
 			checkCharUnlock = MemoryManager.instance.isCharLocked(CHAR_SLUG.PURPLE);
 		}
 	}
 	public virtual void  Update ()
 	{
-		LevelController self_ = this;
 		int state = Level.instance.getState();
 		if (state == STATE.TUTORIAL)
 		{
@@ -69,31 +67,31 @@ public class LevelController : MonoBehaviour
 		{
 			if (state == STATE.IDLE)
 			{
-				self_.updateIdle();
+				updateIdle();
 			}
 			else
 			{
 				if (state == STATE.PLAYING)
 				{
-					self_.updatePlaying();
+					updatePlaying();
 				}
 				else
 				{
 					if (state == STATE.DYING)
 					{
-						self_.updateDying();
+						updateDying();
 					}
 					else
 					{
 						if (state == STATE.END)
 						{
-							self_.updateGameOver();
+							updateGameOver();
 						}
 						else
 						{
 							if (state == STATE.PAUSE)
 							{
-								self_.updatePause();
+								updatePause();
 							}
 						}
 					}
@@ -119,26 +117,23 @@ public class LevelController : MonoBehaviour
 	}
 	private void  setStateTutorial ()
 	{
-		LevelController self_ = this;
 		TutorialManager.instance.startTutorial();
 		GUIManager.instance.setTutorialScreen();
 		Level.instance.setState(STATE.TUTORIAL);
-		self_.prepareLevel();
+		prepareLevel();
 		player.setIdle();
 	}
 	private void  setStateIdle ()
 	{
-		LevelController self_ = this;
 		PlayerAnimations.instance.resumeAnimations();
 		GUIManager.instance.StartCoroutine(GUIManager.instance.setStartScreen());
 		Level.instance.setState(STATE.IDLE);
-		self_.prepareLevel();
+		prepareLevel();
 		player.setIdle();
 		Level.instance.setState(STATE.IDLE);
 	}
 	private void  setStatePlaying ()
 	{
-		LevelController self_ = this;
 		PlayerAnimations.instance.resumeAnimations();
 		if (Level.instance.isIdle())
 		{
@@ -151,12 +146,11 @@ public class LevelController : MonoBehaviour
 		// Resuming keeps a quest that was already running.
 		if (!(onColorQuest))
 		{
-			self_.putQuestOnQuery();
+			putQuestOnQuery();
 		}
 	}
 	public virtual void  setStateDying (int deadCause)
 	{
-		LevelController self_ = this;
 		PlayerAnimations.instance.resumeAnimations();
 		// A tutorial death neither changes state nor saves a score.
 		if (Configuration.instance.onTutorial)
@@ -165,7 +159,7 @@ public class LevelController : MonoBehaviour
 			player.StartCoroutine(player.setDying(deadCause));
 			if (onColorQuest)
 			{
-				self_.colorQuestFailOnDead(deadCause);
+				colorQuestFailOnDead(deadCause);
 			}
 		}
 		else
@@ -178,7 +172,7 @@ public class LevelController : MonoBehaviour
 			}
 			if (onColorQuest)
 			{
-				self_.colorQuestFailOnDead(deadCause);
+				colorQuestFailOnDead(deadCause);
 			}
 			int currentPoints = Level.instance.getPoints();
 			// A record must beat both MIN_RECORD and the stored record for this difficulty.
@@ -204,10 +198,9 @@ public class LevelController : MonoBehaviour
 	}
 	private void  updateIdle ()
 	{
-		LevelController self_ = this;
 		if (player.isGrounded() && (Input.GetKey(KeyCode.KeypadEnter) || Input.GetKey(KeyCode.Return)))
 		{
-			self_.setStatePlaying();
+			setStatePlaying();
 		}
 	}
 	private void  updatePlaying ()
@@ -265,21 +258,20 @@ public class LevelController : MonoBehaviour
 	}
 	public virtual bool onPlayerTouchPlatform ()
 	{
-		LevelController self_ = this;
 		bool ret = true;
 		if (onColorQuest)
 		{
 			int touch = centerTouch;
 			if (touch == 1)
 			{
-				self_.colorQuestSuccess();
+				colorQuestSuccess();
 				ret = false;
 			}
 			else
 			{
 				if (touch == 2)
 				{
-					self_.colorQuestError();
+					colorQuestError();
 					ret = false;
 				}
 			}
@@ -325,7 +317,6 @@ public class LevelController : MonoBehaviour
 	}
 	public virtual void  updateColorQuest ()
 	{
-		LevelController self_ = this;
 		if (onColorQuest)
 		{
 			// A 0.5 s lead-in before the timer sound and the countdown start.
@@ -352,7 +343,7 @@ public class LevelController : MonoBehaviour
 					if (!(onColorQuestTimer > 0.1f))
 					{
 						colorQuestPointsLeft = 0;
-						self_.colorQuestTimeOut();
+						colorQuestTimeOut();
 					}
 				}
 			}
@@ -384,7 +375,6 @@ public class LevelController : MonoBehaviour
 	}
 	private void  colorQuestTimeOut ()
 	{
-		LevelController self_ = this;
 		AudioLevel.instance.playTimeOut();
 		AudioLevel.instance.stopTimmer();
 		// Tells the GUI whether a combo was lost.
@@ -392,7 +382,7 @@ public class LevelController : MonoBehaviour
 		player.loseRush();
 		combo = 1;
 		questColor = -1;
-		self_.putQuestOnQuery();
+		putQuestOnQuery();
 		PlayerCameraFollow.instance.shake(0.8f);
 		if (Configuration.instance.onTutorial)
 		{
@@ -445,7 +435,6 @@ public class LevelController : MonoBehaviour
 	}
 	private void  colorQuestSuccess ()
 	{
-		LevelController self_ = this;
 		// Computed before combo++, so the current combo multiplies.
 		int pointsTotal = colorQuestPointsLeft * combo;
 		AudioLevel.instance.stopTimmer();
@@ -484,7 +473,7 @@ public class LevelController : MonoBehaviour
 		}
 		else
 		{
-			self_.putQuestOnQuery();
+			putQuestOnQuery();
 		}
 	}
 	public virtual void  changeCamera ()
@@ -494,17 +483,16 @@ public class LevelController : MonoBehaviour
 	}
 	public virtual System.Collections.IEnumerator  restartGame ()
 	{
-		LevelController self_ = this;
 		GUIManager.instance.tryAgain();
 		// Waits 0.4 s after tryAgain before resetting the level.
 		yield return new WaitForSeconds(0.4f);
 		if (Configuration.instance.onTutorial)
 		{
-			self_.setStateTutorial();
+			setStateTutorial();
 		}
 		else
 		{
-			self_.setStateIdle();
+			setStateIdle();
 		}
 	}
 	public virtual void  checkLevelUnlocked ()

@@ -77,21 +77,18 @@ public class LevelItem : MonoBehaviour
 	/// obstacles.
 	/// </summary>
 	public virtual void  startEasy (){
-		LevelItem inst=this;
 		Configuration.instance.setLevelDiff(0);
-		inst.startGame();
+		startGame();
 	}
 
 	public virtual void  startNormal (){
-		LevelItem inst=this;
 		Configuration.instance.setLevelDiff(1);
-		inst.startGame();
+		startGame();
 	}
 	
 	public virtual void  startHard (){
-		LevelItem inst=this;
 		Configuration.instance.setLevelDiff(2);
-		inst.startGame();
+		startGame();
 	}
 	
 	/// <summary>

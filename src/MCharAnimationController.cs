@@ -78,18 +78,17 @@ public class MCharAnimationController : MonoBehaviour
 	 
 	// Update is called once per frame
 	public virtual void  Update (){
-		MCharAnimationController this_=this;
 		stateTimmer+=Time.deltaTime;
 		
 		//Character is Funny setted, waiting for boringtime
 		if(isFunny){
 			// setBored runs as a coroutine because it reverses the bored clip after one second.
 			if(stateTimmer > funnytime && animation.IsPlaying(ANIM_FUNNY) ){
-				this_.StartCoroutine( setBored() );
+				StartCoroutine( setBored() );
 			}
 		}else{ //Character is bored setted, waiting for funnytime
 			if(stateTimmer > boringTime && animation.IsPlaying(ANIM_IDLE) ){
-				 this_.setFunny();
+				 setFunny();
 			}
 		}
 		
@@ -98,7 +97,7 @@ public class MCharAnimationController : MonoBehaviour
 		trickTimer+=Time.deltaTime;
 		// A trick fires every 5 to 9 seconds; Range with ints excludes 10.
 		if(trickTimer > timeForTrick )
-			this_.doTrick();
+			doTrick();
 
 		//Restoring face timer
 		if(restoreFace){
@@ -123,26 +122,25 @@ public class MCharAnimationController : MonoBehaviour
 				ray=Camera.main.ScreenPointToRay( Input.mousePosition );
 				// Mouse click is checked before touch; the ray reaches at most 100 units.
 				if( charCollider.Raycast(ray, out hit, 100) )
-					this_.doTrick();
+					doTrick();
 				
 			}else if( Input.touchCount > 0 ){
 				ray=Camera.main.ScreenPointToRay( Input.GetTouch(0).position );	
 				if( charCollider.Raycast(ray, out hit, 100) )
-					this_.doTrick();
+					doTrick();
 			}
 		}
 	}
 	
 	public virtual void changeCharacter()
 	{
-		MCharAnimationController this_=this;
 		// Clears cached faces so setFunny and later calls load the new character's textures.
 		txt_Funny=null;
 		txt_Bored=null;
 		txt_Crazy=null;
 		txt_body=null;
 		charRenderer.material=Resources.Load("res/monsters/char_"+Configuration.currChar+"/material") as Material;
-		this_.setFunny();
+		setFunny();
 		animation.CrossFade(ANIM_HELLO,0.1f);
 		animation.CrossFadeQueued(ANIM_IDLE,0.1f);
 	}
