@@ -8,7 +8,7 @@ public class ColorManager  {
 	/// (255,162,0) becomes (1, 0.635, 0, 1).
 	/// </summary>
 	public static Color toRgbColor(int r, int g, int b){
-		return new Color(((float) r)/255F, ((float) g)/255F, ((float) b)/255F,1);
+		return new Color(r/255F, g/255F, b/255F,1);
 	}
 
 	[System.NonSerialized]

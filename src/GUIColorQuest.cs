@@ -75,8 +75,6 @@ public class GUIColorQuest : MonoBehaviour
         
 	public virtual System.Collections.IEnumerator success(int points, int combo)
 	{
-        string __switch6;
-		__switch6 = "0";
 		hideColorQuestPaneTimer = 0.1f;
 		playBackComboPaneTimer = 3;
             
@@ -84,9 +82,8 @@ public class GUIColorQuest : MonoBehaviour
 		{
 			// Marks are looked up by name, "sprMark0" to "sprMark5". If any of them is missing
 			// from the scene, GetComponent is called on null and the coroutine throws.
-			UIWidget sprMark = (UIWidget) GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("sprMark", (object) Boo.Lang.Runtime.RuntimeServices.op_Addition("", (object) i))).GetComponent(typeof(UIWidget));
-			__switch6 = Boo.Lang.Runtime.RuntimeServices.op_Addition("", (object) i);
-			switch(__switch6)
+			UIWidget sprMark = (UIWidget) GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition("sprMark", Boo.Lang.Runtime.RuntimeServices.op_Addition("", i))).GetComponent(typeof(UIWidget));
+			switch(Boo.Lang.Runtime.RuntimeServices.op_Addition("", i))
 			{
 				case "0":
 					sprMark.color = ColorManager.getColor(0);
@@ -129,18 +126,18 @@ public class GUIColorQuest : MonoBehaviour
 			// Each step adds points/20 using integer division. For points = 50 the step is 2, so
 			// the label starts at totalPoints - 50 and rises by 2 every 0.05 s over 20 steps,
 			// about one second in all.
-			this.pointsAchieveLabel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("", (object) (totalPoints - (points - (points / 20) * t)));
+			this.pointsAchieveLabel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("", totalPoints - (points - (points / 20) * t));
 			yield return new WaitForSeconds(0.05f);
 		}
-		this.pointsAchieveLabel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("", (object) totalPoints);
+		this.pointsAchieveLabel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("", totalPoints);
             
 		yield return new WaitForSeconds(0.2f);
-		this.comboMultiplierLabel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("x", (object) combo);
+		this.comboMultiplierLabel.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("x", combo);
 	}
         
 	public virtual void decreaseCombo(int newcombo)
 	{
-		this.comboLbl.GetComponent<UILabel>().text = Boo.Lang.Runtime.RuntimeServices.op_Addition("x", (object) newcombo);
+		this.comboLbl.GetComponent<UILabel>().text = Boo.Lang.Runtime.RuntimeServices.op_Addition("x", newcombo);
 	}
         
 	public virtual void timeOut(bool lostCombo)

@@ -95,7 +95,7 @@ public class Level {
 			}else{
 				points ++;
 			}
-			diffDistanceTraveled += (distance - (float) oldInt);
+			diffDistanceTraveled += (distance - oldInt);
 			if( canChangeDiff && diffDistanceTraveled > diffDistance){
 				changeInLevelDiff();
 			}

@@ -338,8 +338,7 @@ public class LevelController : MonoBehaviour
 					// exact multiples gain 10. With 150 points over 10 s and 6.3 s left: 94
 					// becomes 94 - (4 - 10) = 100.
 					colorQuestPointsLeft = (int)((onColorQuestTimer * colorQuestPoints / QUEST_TIME));
-					int decenas = colorQuestPointsLeft;
-					colorQuestPointsLeft -= (decenas % 10) - 10;
+					colorQuestPointsLeft -= (colorQuestPointsLeft % 10) - 10;
 					if (!(onColorQuestTimer > 0.1f))
 					{
 						colorQuestPointsLeft = 0;

@@ -106,7 +106,7 @@ public class MUIRanking : MonoBehaviour
 			
 			// The localized level name is also the key for the stored best score. A score of 0 is
 			// shown as "-".
-			string name = (string)Localization.instance.Get("mm_ranking_lvl_" + (ids + start));
+			string name = Localization.instance.Get("mm_ranking_lvl_" + (ids + start));
 			int scoreMax = MemoryManager.getMemInt(name);
 			
 			if (scoreMax == 0)

@@ -275,7 +275,7 @@ public class MemoryManager {
 		if (points > getMemInt(lvlName)) PlayerPrefs.SetInt(lvlName, points);
 		int newPos=0;
 		bool positionFounded = false;
-		int charCount=0;
+		int offset=0;
 		int i=0;
 		int[] topPointsValue = null;
 		string[] topPointsName = null;
@@ -334,11 +334,9 @@ public class MemoryManager {
 			for (i = 0; i < NUMBER_OF_SAVES-1; i++)
 				
 			{
-				int diff;
-				if (i < newPos) diff=0; else diff = 1;
-				charCount = diff;
-				tempNamePoints[i + charCount] = topPointsName[i];
-				tempValuePoints[i + charCount] = topPointsValue[i];
+				if (i < newPos) offset=0; else offset = 1;
+				tempNamePoints[i + offset] = topPointsName[i];
+				tempValuePoints[i + offset] = topPointsValue[i];
 			}
 			
 			//Now reassign it back to our "official" arrays

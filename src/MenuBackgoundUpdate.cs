@@ -48,8 +48,8 @@ public class MenuBackgoundUpdate : MonoBehaviour
 	{
         // The offset wraps within [0,1). At 0.07 per second, one full scroll takes about 14.3 s.
         float uvOffset = Time.time * this.scrollSpeed % 1;
-		((MeshRenderer)this.meshRenderBack.renderer).material.mainTextureOffset = new Vector2(0, uvOffset);
-        ((MeshRenderer)this.meshRenderFront.renderer).material.mainTextureOffset = new Vector2(0, uvOffset);
+		this.meshRenderBack.renderer.material.mainTextureOffset = new Vector2(0, uvOffset);
+        this.meshRenderFront.renderer.material.mainTextureOffset = new Vector2(0, uvOffset);
 	}
 	
 
@@ -59,11 +59,10 @@ public class MenuBackgoundUpdate : MonoBehaviour
 	private void rescaleTextures ()
 	{
 		float offx = 5;
-        ((MeshRenderer)this.meshRenderBack.renderer).material.mainTextureScale = new Vector2(10-offx, 10);
+        this.meshRenderBack.renderer.material.mainTextureScale = new Vector2(10-offx, 10);
 
-        float newval = (0.1f)*offx;
         Color newc = this.meshRenderFront.renderer.material.color;
-        newc.a = newval;
+        newc.a = 0.1f*offx;
         this.meshRenderFront.renderer.material.color = newc;
 	}
 }

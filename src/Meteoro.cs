@@ -48,11 +48,10 @@ public class Meteoro : MonoBehaviour {
 		if (ObstaclesController.canUpdate) {
 			// Controlar quando o meteoro está caindo
 			if (isMeteorFlying()) {
-				int speed = meteorSpeed;
 				Vector3 position = transform.position;
 				// The meteor moves toward the player along -z at meteorSpeed units per second,
 				// about 0.33 per frame at 60 fps with the default 20.
-				position.z = transform.position.z - speed * Time.deltaTime;
+				position.z = transform.position.z - meteorSpeed * Time.deltaTime;
 				transform.position = position;
 				// Girar meteoros proporcionalmente a sua velocidade
 				meteorRotation = Quaternion.Euler(-Time.time*100, 0, 0);

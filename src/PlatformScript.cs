@@ -239,8 +239,7 @@ public class PlatformScript : MonoBehaviour
         // meshColor is set before the switch, so a colour with no case keeps the previous offset
         // but is not repainted again.
         this.meshColor = this.currentColor;
-        int color = this.currentColor;
-        switch (color)
+        switch (this.currentColor)
         {
             case 2:
                 this.rockRenderer.renderer.material.mainTextureOffset = new Vector2(0.5f, 0);

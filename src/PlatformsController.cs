@@ -119,7 +119,7 @@ public class PlatformsController : MonoBehaviour
 		// Only the first platform gets true, so it is treated differently from the rest when
 		// respawning.
 		for(int i=0;i<platforms.Length;i++)
-			((PlatformScript)platforms[i].GetComponent(typeof(PlatformScript))).respawnAhead(i==0?true:false);
+			((PlatformScript)platforms[i].GetComponent(typeof(PlatformScript))).respawnAhead(i==0);
 	}
 	
 	//This function return a random position in niveles level having in count the next row to be painted.

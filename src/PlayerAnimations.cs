@@ -18,9 +18,8 @@ public class PlayerAnimations : MonoBehaviour
     {
         // The last PlayerAnimations to wake becomes the static instance.
         PlayerAnimations.instance = this;
-        Component[] helper;
-        helper =  this.gameObject.GetComponentsInChildren(typeof(Transform));
-        foreach (Transform t in helper)
+        Component[] transforms = this.gameObject.GetComponentsInChildren(typeof(Transform));
+        foreach (Transform t in transforms)
         {
             if (t.name == "monster")
             {

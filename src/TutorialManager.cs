@@ -221,7 +221,7 @@ using BooCollections = Boo.Lang.List;
 						timeOut = false;
 						// Sending the step back to acceleration reruns the challenge from CQ_start
 						// after a timeout.
-						currTutorial = currTutorial = (int)Tutorial.acceleration;
+						currTutorial = (int)Tutorial.acceleration;
 						nextTip(1f);
 					}else if(cqSuccess){
 						cqSuccess = false;
