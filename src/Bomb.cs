@@ -1,7 +1,7 @@
 using UnityEngine;
 /// <summary>
 /// The hard-difficulty bomb: it waits a random time, appears ahead in the play area, hides once left behind,
-/// and a touch by the player explodes it (death cause 1) unless a bubble is on.
+/// and a touch by the player explodes it (DeathCause.explode) unless a bubble is on.
 /// </summary>
 [System.Serializable]
 public class Bomb : MonoBehaviour
@@ -67,7 +67,7 @@ public class Bomb : MonoBehaviour
 			}
 			else
 			{
-				LevelController.instance.setStateDying(1);
+				LevelController.instance.setStateDying((int)DeathCause.explode);
 				PlayerSounds.instance.playSplat();
 			}
 			hide();

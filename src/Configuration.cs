@@ -100,8 +100,8 @@ public class Configuration{
 	}
 	
 	/// <summary>
-	/// Setting onTutorial makes Level.restartLevel take its tutorial branch. Scene 3 (Gameplay)
-	/// loads through the loading screen.
+	/// Setting onTutorial makes Level.restartLevel take its tutorial branch. Gameplay loads
+	/// through the loading screen.
 	/// </summary>
 	public virtual void showTutorialScreen(){
 		onTutorial = true;
@@ -109,7 +109,7 @@ public class Configuration{
 		currWorld = 0;
 		showTuto = false;
 		showLevelSelection = true;
-		ScenesManager.getInstance().switchToScene(3, true);
+		ScenesManager.getInstance().switchToScene((int)Scenes.gameplay, true);
 		
 		Tracker.instance.LogTutorialView();
 		
@@ -175,7 +175,7 @@ public class Configuration{
 	public virtual void playNextUnlockedLevel(){
 		currWorld = lastWorldUnlocked;
 		currDiff = lastDiffUnlocked;
-		ScenesManager.getInstance().switchToScene(3, true);
+		ScenesManager.getInstance().switchToScene((int)Scenes.gameplay, true);
 	}
 	
 	

@@ -4,10 +4,10 @@ public class DeathZone : MonoBehaviour
 {
 	public virtual void  OnTriggerEnter (Collider col)
 	{
-		// Cause 0 selects the gp_bye message if a quest is running.
+		// A fall selects the gp_bye message if a quest is running.
 		if (col.CompareTag("Player"))
 		{
-			LevelController.instance.setStateDying(0);
+			LevelController.instance.setStateDying((int)DeathCause.falling);
 		}
 	}
 	public virtual void  Main (){}

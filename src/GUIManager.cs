@@ -259,7 +259,7 @@ public class GUIManager : MonoBehaviour
 	public void BackToMenu ()
 	{
 		
-		ScenesManager.getInstance ().switchToScene (2, true);
+		ScenesManager.getInstance ().switchToScene ((int)Scenes.mainMenu, true);
 		
 	}
 

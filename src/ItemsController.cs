@@ -34,13 +34,13 @@ public class ItemsController : MonoBehaviour
 			itemTimer -= Time.deltaTime;
 			switch (currentItem)
 			{
-				case 1:
+				case (int)Items.bubble:
 					bubble.calculeFinishing(itemTimer);
 					break;
-				case 2:
+				case (int)Items.fire:
 					fire.calculeFinishing(itemTimer);
 					break;
-				case 3:
+				case (int)Items.moon:
 					moon.calculeFinishing(itemTimer);
 					break;
 			}
@@ -70,16 +70,16 @@ public class ItemsController : MonoBehaviour
 		currentItem = Random.Range(1, 4);
 		switch (currentItem)
 		{
-			case 1:
+			case (int)Items.bubble:
 				itemTimer = bubble.showBubble();
 				colorQuestAllowed = true;
 				break;
-			case 2:
+			case (int)Items.fire:
 				itemTimer = fire.showFire();
 				// Fire freezes the quest countdown and blocks new quests until it ends.
 				colorQuestAllowed = false;
 				break;
-			case 3:
+			case (int)Items.moon:
 				itemTimer = moon.showMoon();
 				colorQuestAllowed = true;
 				break;
@@ -90,13 +90,13 @@ public class ItemsController : MonoBehaviour
 	{
 		switch (currentItem)
 		{
-			case 1:
+			case (int)Items.bubble:
 				bubble.finishBubble();
 				break;
-			case 2:
+			case (int)Items.fire:
 				fire.hideFire();
 				break;
-			case 3:
+			case (int)Items.moon:
 				moon.hideMoon();
 				break;
 		}
@@ -123,7 +123,7 @@ public class ItemsController : MonoBehaviour
 	}
 	public virtual bool isBubbleActivated ()
 	{
-		return currentItem == 1;
+		return currentItem == (int)Items.bubble;
 	}
 	public virtual void  useBubble (float timeToDissapear)
 	{
@@ -132,7 +132,7 @@ public class ItemsController : MonoBehaviour
 	}
 	public virtual bool isFireActivated ()
 	{
-		return currentItem == 2;
+		return currentItem == (int)Items.fire;
 	}
 	public virtual void  fireOff ()
 	{

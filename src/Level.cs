@@ -50,15 +50,13 @@ public class Level {
 			distance =0;
 			distanceMts= 0;
 			points =0;
-			// State 5 marks a tutorial run. Elsewhere 0 is idle, 1 playing, 2 or 3 finished, and 4
-			// paused.
-			gameState = 5;
+			gameState = STATE.TUTORIAL;
 		}else{
 			setInLevelDiffAtStart();
 			distance =0;
 			distanceMts= 0;
 			points =0;
-			gameState = 0;
+			gameState = STATE.IDLE;
 			// Slot 0 holds the best score for the difficulty. When it is below MIN_RECORD (150),
 			// including an empty table, the bar is set unreachably high, so no record is reported
 			// this run.
@@ -154,19 +152,19 @@ public class Level {
 	}
 	
 	public virtual bool isPaused(){
-		return gameState == 4 || TutorialManager.tutoPaused;
+		return gameState == STATE.PAUSE || TutorialManager.tutoPaused;
 	}
 	
 	public virtual bool isPlaying(){
-		return gameState == 1;
+		return gameState == STATE.PLAYING;
 	}
 	
 	public virtual bool isIdle(){
-		return gameState == 0;
+		return gameState == STATE.IDLE;
 	}
 	
 	public virtual bool isFinished(){
-		return gameState == 2 || gameState == 3;
+		return gameState == STATE.DYING || gameState == STATE.END;
 	}
 
 	

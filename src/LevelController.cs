@@ -15,7 +15,7 @@ public class LevelController : MonoBehaviour
 	private int[] questAvailableColors;
 	[System.NonSerialized]
 	private static bool onColorQuest = false;
-	private int centerTouch = 0;
+	private int centerTouch = (int)Touches.normal;
 	private float nextColorQuestTimer = 0f;
 	private float onColorQuestTimer = 0;
 	private float colorQuestStartTimer = 0;
@@ -166,7 +166,7 @@ public class LevelController : MonoBehaviour
 		{
 			Level.instance.setState(STATE.DYING);
 			player.StartCoroutine(player.setDying(deadCause));
-			if (deadCause == 1)
+			if (deadCause == (int)DeathCause.explode)
 			{
 				GUIManager.instance.showBlood();
 			}
@@ -237,23 +237,23 @@ public class LevelController : MonoBehaviour
 		{
 			if (color == questColor)
 			{
-				centerTouch = 1;
+				centerTouch = (int)Touches.rightColor;
 			}
 			else
 			{
 				if (color != 0)
 				{
-					centerTouch = 2;
+					centerTouch = (int)Touches.wrongColor;
 				}
 				else
 				{
-					centerTouch = 0;
+					centerTouch = (int)Touches.normal;
 				}
 			}
 		}
 		else
 		{
-			centerTouch = 0;
+			centerTouch = (int)Touches.normal;
 		}
 	}
 	public virtual bool onPlayerTouchPlatform ()
@@ -261,15 +261,14 @@ public class LevelController : MonoBehaviour
 		bool ret = true;
 		if (onColorQuest)
 		{
-			int touch = centerTouch;
-			if (touch == 1)
+			if (centerTouch == (int)Touches.rightColor)
 			{
 				colorQuestSuccess();
 				ret = false;
 			}
 			else
 			{
-				if (touch == 2)
+				if (centerTouch == (int)Touches.wrongColor)
 				{
 					colorQuestError();
 					ret = false;
@@ -392,13 +391,13 @@ public class LevelController : MonoBehaviour
 	{
 		AudioLevel.instance.stopTimmer();
 		string msg = null;
-		if (deadCause == 0)
+		if (deadCause == (int)DeathCause.falling)
 		{
 			msg = Localization.instance.Get("gp_bye");
 		}
 		else
 		{
-			if (deadCause == 1)
+			if (deadCause == (int)DeathCause.explode)
 			{
 				msg = Localization.instance.Get("gp_ouch");
 			}

@@ -99,7 +99,6 @@ public class LevelItem : MonoBehaviour
 		Configuration.instance.setSelectedWorld(levelId);
 		
 		Tracker.instance.LogScenario(levelId);
-		// Scene index 3 is the scene the game switches to for play.
-		ScenesManager.getInstance().switchToScene(3, true);
+		ScenesManager.getInstance().switchToScene((int)Scenes.gameplay, true);
 	}
 }

@@ -14,7 +14,7 @@ public partial class MUIManager : MonoBehaviour
 	private MUILevelSelection lvlMenu;
     private MUICharSelection charMenu;
     /// <summary>
-    /// Open pane: 0 main menu, 2 info, 3 language, 4 level, 5 character, 6 ranking.
+    /// Open pane, as a MenuIds value.
     /// </summary>
     private int currMenu;
 
@@ -64,16 +64,16 @@ public partial class MUIManager : MonoBehaviour
 	/// already open. Closing the character pane also saves the chosen character.
 	/// </summary>
 	public void back(){
-		if (this.currMenu != 0) {
+		if (this.currMenu != (int)MenuIds.main) {
 			switch (currMenu)
 			{
-			case 2: infoMenu.hide(); break;
-			case 3: langMenu.hide(); break;
-            case 5: charMenu.hide();
+			case (int)MenuIds.info: infoMenu.hide(); break;
+			case (int)MenuIds.language: langMenu.hide(); break;
+            case (int)MenuIds.character: charMenu.hide();
                 MemoryManager.savePlayerCharacterSelection(Configuration.currChar);
                 break;
-			case 6: rankMenu.hide(); break;
-			case 4: lvlMenu.hide(); break;
+			case (int)MenuIds.ranking: rankMenu.hide(); break;
+			case (int)MenuIds.level: lvlMenu.hide(); break;
             default: break;
 			}
 			showMainMenu();
@@ -106,9 +106,9 @@ public partial class MUIManager : MonoBehaviour
 
 	public void showInfo(){
 		// Each pane opens only from the main menu, so two panes are never stacked.
-		if(this.currMenu == 0) {
+		if(this.currMenu == (int)MenuIds.main) {
 			this.StartCoroutine(this.hideMainMenu(true));
-			this.currMenu = 2;
+			this.currMenu = (int)MenuIds.info;
 			this.infoMenu.show();
 			this.showIndicator();
 		}
@@ -116,11 +116,11 @@ public partial class MUIManager : MonoBehaviour
 
 	public void  showLang ()
 	{
-		if(this.currMenu == 0)
+		if(this.currMenu == (int)MenuIds.main)
 		{
 			this.StartCoroutine(this.hideMainMenu(true));
 
-			this.currMenu = 3;
+			this.currMenu = (int)MenuIds.language;
 			this.langMenu.show();
 			this.showIndicator();
 		}
@@ -128,22 +128,22 @@ public partial class MUIManager : MonoBehaviour
 
     public void showCharSelection()
     {
-        if (this.currMenu == 0)
+        if (this.currMenu == (int)MenuIds.main)
         {
             this.StartCoroutine(this.hideMainMenu(true));
 
-            this.currMenu = 5;
+            this.currMenu = (int)MenuIds.character;
             this.charMenu.show();
         }
     }
 
    	public void  showRank ()
 	{
-		if(this.currMenu == 0)
+		if(this.currMenu == (int)MenuIds.main)
 		{
 			this.StartCoroutine(this.hideMainMenu(false));
             this.centerPane.hideAll(false);
-			this.currMenu = 6;
+			this.currMenu = (int)MenuIds.ranking;
 			this.rankMenu.show();
 		}
 	}
@@ -153,10 +153,10 @@ public partial class MUIManager : MonoBehaviour
         // The tutorial is shown in place of level selection until Configuration says it is no
         // longer needed.
         if (Configuration.instance.mustShowTuto()) this.PlayTutorial();
-        else if (this.currMenu == 0)
+        else if (this.currMenu == (int)MenuIds.main)
         {
             this.StartCoroutine(this.hideMainMenu(false));
-            this.currMenu = 4;
+            this.currMenu = (int)MenuIds.level;
             this.centerPane.hideAll(true);
             this.lvlMenu.show();
         }

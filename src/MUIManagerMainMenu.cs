@@ -9,7 +9,7 @@ public partial class MUIManager
 
 	private void showMainMenu ()
 	{
-		this.currMenu = 0;
+		this.currMenu = (int)MenuIds.main;
 		this.showBack = false;
 		NGUITools.SetActive(this.buttBack, false);
 		this.hideIndicator();

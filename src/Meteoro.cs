@@ -139,7 +139,7 @@ public class Meteoro : MonoBehaviour {
 						GUIManager.instance.StartCoroutine(GUIManager.instance.unlockChar(6));
 				}
 			
-				LevelController.instance.setStateDying(1);
+				LevelController.instance.setStateDying((int)DeathCause.explode);
 				PlayerSounds.instance.playSplat();
 			}
 			

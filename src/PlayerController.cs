@@ -178,7 +178,7 @@ public class PlayerController : MonoBehaviour
 		grounded = false;
 		velocity = Vector3.zero;
 		speed = 0;
-		if (cause == 1)
+		if (cause == (int)DeathCause.explode)
 		{
 			PlayerAnimations.instance.breakFly();
 		}

@@ -31,7 +31,7 @@ public class ScenesManager{
 		string sceneName = null;
 		if( showLoading ){
 			sceneToLoad = sceneId;
-			sceneName = getSceneName( 0 );
+			sceneName = getSceneName( (int)Scenes.loading );
 		}else{
 			sceneName = getSceneName( sceneId );
 		}
@@ -43,16 +43,16 @@ public class ScenesManager{
 		string name = null ;
 		// Ids outside 0–3 return null.
 		switch (sceneId){
-			case 0:
+			case (int)Scenes.loading:
 				name = "Loading";
 				break;	
-			case 1:
+			case (int)Scenes.bridafen:
 				name = "Bridafen";
 				break;
-			case 2:
+			case (int)Scenes.mainMenu:
 				name = "MainMenu";
 				break;
-			case 3:
+			case (int)Scenes.gameplay:
 				name = "Gameplay";
 				break;
 		}

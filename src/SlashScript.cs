@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Loads scene 2 on the first Update after Start. Waiting for Update lets the scene finish its
+/// Loads the main menu on the first Update after Start. Waiting for Update lets the scene finish its
 /// first frame.
 /// </summary>
 public class SlashScript : MonoBehaviour
@@ -20,7 +20,7 @@ public class SlashScript : MonoBehaviour
     {
         if (this.finalizeScene)
         {
-            ScenesManager.getInstance().switchToScene(2, false);
+            ScenesManager.getInstance().switchToScene((int)Scenes.mainMenu, false);
             this.finalizeScene = false;
         }
 	}

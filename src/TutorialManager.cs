@@ -47,9 +47,8 @@ using BooCollections = Boo.Lang.List;
 		}
 
 		public virtual void  updateTutorial (){
-			// State 200 is Tutorial.fall; once the fall message is up, timers and per-step checks
-			// stop until the level restarts.
-			if(currTutorial == 200 || tutoPaused)return;
+			// Once the fall message is up, timers and per-step checks stop until the level restarts.
+			if(currTutorial == (int)Tutorial.fall || tutoPaused)return;
 			// The "good" message timer takes priority: the next tip countdown does not advance
 			// while praise is still showing.
 			if(goodMessageTimer > 0){
