@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using BooJs = Boo.Lang.Runtime.DynamicDispatching;
-using BooCollections = Boo.Lang.List;
 
 
 	[Serializable]	public class TrackerPersist : MonoBehaviour

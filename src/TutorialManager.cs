@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using BooJs = Boo.Lang.Runtime.DynamicDispatching;
-using BooCollections = Boo.Lang.List;
 
 
 	[Serializable]	public class TutorialManager : MonoBehaviour

@@ -1,16 +1,4 @@
-// Stand-in for Boo.Lang: the runtime helpers, list class and dispatch namespace that Boo-compiled scripts use.
-
-namespace Boo.Lang
-{
-	public class List : System.Collections.Generic.List<object>
-	{
-	}
-}
-
-namespace Boo.Lang.Runtime.DynamicDispatching
-{
-	public delegate object Dispatcher(object target, object[] args);
-}
+// Stand-in for Boo.Lang: the runtime helpers that Boo-compiled scripts use.
 
 namespace Boo.Lang.Runtime
 {
