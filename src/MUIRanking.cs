@@ -86,8 +86,8 @@ public class MUIRanking : MonoBehaviour
 		for(int i = start; i < count + start; i++)
 		{
 			GameObject lvlHolder = NGUITools.AddChild(rankingContainer);
-			lvlHolder.transform.localScale = new Vector3(1, 1, 1);
-			lvlHolder.transform.localPosition = new Vector3(0, 0, 0);
+			lvlHolder.transform.localScale = Vector3.one;
+			lvlHolder.transform.localPosition = Vector3.zero;
 			lvlHolder.transform.localRotation = Quaternion.identity;
 
 			UILabel lbl = (UILabel)lvlHolder.AddComponent("UILabel");

@@ -87,13 +87,13 @@ public class PlatformsController : MonoBehaviour
 			// the pool.
 			int typeOfObstacle=Configuration.instance.getCurrentWorld();
   		if(typeOfObstacle==0){
-                    obj=((GameObject)Object.Instantiate(pltfRoundPrefab, Vector3.zero, Quaternion.Euler(0,0,0) ));
+                    obj=((GameObject)Object.Instantiate(pltfRoundPrefab, Vector3.zero, Quaternion.identity ));
                 }else if(typeOfObstacle==1){//Winter
-                    obj=((GameObject)Object.Instantiate(pltfConePrefab, Vector3.zero, Quaternion.Euler(0,0,0) ));
+                    obj=((GameObject)Object.Instantiate(pltfConePrefab, Vector3.zero, Quaternion.identity ));
                 }else if(typeOfObstacle==2){	//Halloween
-                    obj=((GameObject)Object.Instantiate(pltfRockPrefab, Vector3.zero, Quaternion.Euler(0,0,0) ));
+                    obj=((GameObject)Object.Instantiate(pltfRockPrefab, Vector3.zero, Quaternion.identity ));
                 }else if(typeOfObstacle==3){//Robot
-                    obj=((GameObject)Object.Instantiate(pltfRoundPrefab, Vector3.zero, Quaternion.Euler(0,0,0) ));
+                    obj=((GameObject)Object.Instantiate(pltfRoundPrefab, Vector3.zero, Quaternion.identity ));
                 }
 			platforms[i]=obj;
 			

@@ -100,8 +100,8 @@ using System.Collections;
 			NGUITools.SetActive(sprV,false);
 			if(showGood){
 				goodMessageTimer = 1f;
-				string tt = Localization.instance.Get("tuto_good");
-				GUITuto.instance.showTutoText(tt,false);
+				string text = Localization.instance.Get("tuto_good");
+				GUITuto.instance.showTutoText(text,false);
 			}else{
 				goodMessageTimer = 0;
 				GUITuto.instance.hideTuto();
